@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using System.ComponentModel.Composition;
+
+namespace personalplaner.gui.stamm.views {
+    /// <summary>
+    /// Interaktionslogik für PersonalienView.xaml
+    /// </summary>
+    public partial class PersonalienView : UserControl {
+        /// <summary>
+        /// Loads the markup, which defines no content, so the view starts empty.
+        /// </summary>
+        public PersonalienView() {
+            this.InitializeComponent();
+        }
+    }
+    
+}
