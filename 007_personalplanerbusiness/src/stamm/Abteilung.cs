@@ -1,7 +1,4 @@
-using personalplaner.business.database.repository;
 using personalplaner.business.enums;
-using personalplaner.business.database;
-using nu.evdalia.utilities.wpf.mvvm;
 
 namespace personalplaner.business.stamm
 {

@@ -1,7 +1,4 @@
-using personalplaner.business.database.repository;
-using nu.evdalia.utilities.wpf.mvvm;
 using personalplaner.business.enums;
-using personalplaner.business.database;
 
 namespace personalplaner.business.stamm
 {

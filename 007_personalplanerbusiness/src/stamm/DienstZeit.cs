@@ -1,7 +1,5 @@
 using System;
-using personalplaner.business.database;
 using personalplaner.business.enums;
-using nu.evdalia.utilities.wpf.mvvm;
 
 namespace personalplaner.business.stamm
 {

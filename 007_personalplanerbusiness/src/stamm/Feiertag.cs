@@ -1,6 +1,4 @@
 using System;
-using personalplaner.business.database;
-using nu.evdalia.utilities.wpf.mvvm;
 
 namespace personalplaner.business.stamm
 {

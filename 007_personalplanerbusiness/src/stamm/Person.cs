@@ -1,9 +1,5 @@
 using System;
-using personalplaner.business.database.repository;
 using personalplaner.business.enums;
-using personalplaner.business.database;
-using nu.evdalia.utilities.wpf.mvvm;
-using personalplaner.business.database.service;
 
 namespace personalplaner.business.stamm
 {

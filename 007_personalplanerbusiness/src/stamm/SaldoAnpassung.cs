@@ -1,5 +1,4 @@
 using System;
-using nu.evdalia.utilities.wpf.mvvm;
 
 namespace personalplaner.business.stamm
 {

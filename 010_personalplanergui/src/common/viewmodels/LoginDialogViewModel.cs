@@ -1,7 +1,6 @@
 using System.Windows.Input;using System.Windows;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;
-using personalplaner.common.validation;
 using personalplaner.business.common;
 using personalplaner.servicemodel.dataaccess;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using System.Windows;
-using personalplaner.common.observation;
 using System.ComponentModel.Composition;
-using personalplaner.gui.workspace;
 using personalplaner.common.controls;
-using personalplaner.gui.language;
 
 namespace personalplaner.gui.settings.views
 {

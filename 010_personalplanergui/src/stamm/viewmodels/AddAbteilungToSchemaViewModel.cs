@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
 using personalplaner.business;
-using personalplaner.business.mapper;
 using personalplaner.business.stamm;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;

@@ -2,7 +2,6 @@ using personalplaner.common.controls;
 using System.Windows.Controls;
 using personalplaner.common.plugins;
 using personalplaner.gui.plugins.dienstplan.viewmodels;
-using personalplaner.gui.plugins.dienstplan.models;
 using System.Windows;
 
 namespace personalplaner.gui.plugins.dienstplan.views

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 
 using personalplaner.common.controls;
 using personalplaner.business.dienstplan.plancollection;
-using personalplaner.business.dienstplan.item;
 using personalplaner.gui.plugins.dienstplan.viewmodels;
 
 namespace personalplaner.gui.plugins.dienstplan.views {

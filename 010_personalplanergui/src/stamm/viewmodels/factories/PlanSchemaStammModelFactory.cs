@@ -5,7 +5,6 @@ using personalplaner.common.mvvm.common;
 using personalplaner.common.mvvm.factory;
 using personalplaner.gui.stamm.viewmodels;
 using personalplaner.servicemodel.dataaccess;
-using personalplaner.servicemodel.webservice;
 namespace personalplaner.gui.stamm.viewmodels.factories
 {
     /// <summary>

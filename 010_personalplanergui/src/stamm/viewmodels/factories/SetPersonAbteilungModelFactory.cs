@@ -2,7 +2,6 @@ using System.Windows;
 using personalplaner.business;
 using personalplaner.common;
 using personalplaner.common.mvvm.factory;
-using personalplaner.gui.admin.viewmodels;
 using personalplaner.servicemodel.dataaccess;
 namespace personalplaner.gui.stamm.viewmodels.factories
 {

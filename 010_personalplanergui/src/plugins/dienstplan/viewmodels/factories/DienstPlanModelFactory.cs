@@ -3,7 +3,6 @@ using personalplaner.business;
 using personalplaner.common;
 using personalplaner.common.mvvm.factory;
 using personalplaner.servicemodel.dataaccess;
-using personalplaner.servicemodel.webservice;
 namespace personalplaner.gui.plugins.dienstplan.viewmodels.factories
 {
     /// <summary>
