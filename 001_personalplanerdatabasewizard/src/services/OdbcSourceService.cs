@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using personalplaner.business.common;
 using personalplaner.common;
-using personalplaner.dataprovider.DataServices;
+using static personalplaner.dataprovider.DataServices;
 
 namespace personalplaner.databasewizard.services
 {

@@ -98,14 +98,14 @@ namespace personalplaner
                             case enVersionCompare.CantCompare:
                                 MessageBox.Show("Es existiert keine Datenbank.\n\nBitte starten Sie den SQLWizz für die erstellung der Datenbank.", "Consistency check", MessageBoxButton.OK);
                                 break;
-                            case enVersionCompare.DatabaseOld:
+                            case enVersionCompare.DatabseVersionIsSmaller:
                                 MessageBox.Show("Die Datenbankversion ist älter als die Version des Contoso Personalplaners.\n\nBitte starten Sie den Databasewizard für die aktualisierung der Datenbank oder benachrichtigen ihren Systemadministrator.\n\n" +
                                     "Datenbank Version: " + connectionHelper.GetDatabaseVersion(dbSettings) + "\n" +
                                     "Personalplaner Version: " + assemblyVersion, "Consistency check", MessageBoxButton.OK, MessageBoxImage.Warning);
                                 break;
-                            case enVersionCompare.DatabaseEmpty:
+                            case enVersionCompare.NoVersion:
                                 break;
-                            case enVersionCompare.DatabaseNew:
+                            case enVersionCompare.ApplicationVersionIsSmaller:
                                 MessageBox.Show("Die Datenbankversion ist neuer als die Version des Contoso Personalplaners.\n\nBitte installieren Sie die aktuelle Version des Contoso Personalplaners oder benachrichtigen ihren Systemadministrator.\n\n" +
                                     "Datenbank Version: " + connectionHelper.GetDatabaseVersion(dbSettings) + "\n" +
                                     "Personalplaner Version: " + assemblyVersion, "Consistency check", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -114,7 +114,7 @@ namespace personalplaner
 
                         // The relative path resolves against the current working directory; the
                         // wizard runs as a separate process and this application still shuts down.
-                        if (versionCompare == enVersionCompare.DatabaseOld && File.Exists("DatabaseWizard.exe"))
+                        if (versionCompare == enVersionCompare.DatabseVersionIsSmaller && File.Exists("DatabaseWizard.exe"))
                         {
                             Process process = new Process();
                             process.StartInfo.FileName = "DatabaseWizard.exe";

@@ -58,7 +58,7 @@ namespace personalplaner.plugins.plananalysis.viewmodels
 
                // Reading Years for the first time selects the first year with status Aktiv, which
                // triggers SetData; if none is active, SelectedYear becomes null.
-               SelectedYear = _years.Where(a => a.Status == enStatus.Aktiv).FirstOrDefault();
+               SelectedYear = _years.Where(a => a.Status == enStatus.Active).FirstOrDefault();
             }
 
             return _years;

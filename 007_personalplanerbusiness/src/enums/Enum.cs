@@ -11,7 +11,11 @@ namespace personalplaner.business.enums
         Alle,
         Stammperson,
         Zusatzperson,
-        Inaktiv
+        Inaktiv,
+        /// <summary>
+        /// Filter value only: the persons still employed.
+        /// </summary>
+        Aktiv
     }
     public enum enDienstType
     {
@@ -73,15 +77,35 @@ namespace personalplaner.business.enums
     public enum enOptions
     {
         DisplayOptions,
-        DienstGridColor,
-        GridColor,
-        Arbeitszeitprotag,
-        Arbeitszeitprowoche,
-        Ferientage,
-        PrintOptions,
+        DienstCount,
+        DienstColors,
+        Ferien,
+        FerienDays,
+        FerienHolydays,
+        Print,
         PersonDisplaOptions,
-        GeneralOptions,
-        Style
+        Program,
+        Style,
+        Exports,
+        DatabaseBackup
+    }
+
+    /// <summary>
+    /// Indices in the Program options group that the person lists read.
+    /// </summary>
+    public enum enMainOptions
+    {
+        NameDisplayShowPersonId = 4,
+        NameDisplay = 5
+    }
+
+    /// <summary>
+    /// Indices in the Program options group that the plan layouts read.
+    /// </summary>
+    public enum SystemOptions
+    {
+        ShowPrsIdInPlan = 4,
+        NameDisplayInPlan = 5
     }
 
     public enum enVersionCompare
@@ -90,6 +114,7 @@ namespace personalplaner.business.enums
         /// Values are ordered so that the sign tells which side is older; -2 means no version was
         /// found.
         /// </summary>
+        CantCompare = -3,
         NoVersion = -2,
         DatabseVersionIsSmaller = -1,
         SameVersion = 0,

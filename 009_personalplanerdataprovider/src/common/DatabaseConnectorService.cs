@@ -106,15 +106,15 @@ namespace personalplaner.dataprovider.common
                 Version ver = new Version(table.Rows[0][0].ToString());
                 if (ver > version)
                 {
-                    return personalplaner.business.enums.enVersionCompare.Higher;
+                    return personalplaner.business.enums.enVersionCompare.ApplicationVersionIsSmaller;
                 }
                 if (ver < version)
                 {
-                    return personalplaner.business.enums.enVersionCompare.Lower;
+                    return personalplaner.business.enums.enVersionCompare.DatabseVersionIsSmaller;
                 }
-                return personalplaner.business.enums.enVersionCompare.Same;
+                return personalplaner.business.enums.enVersionCompare.SameVersion;
             }
-            return personalplaner.business.enums.enVersionCompare.NoVersionFound;
+            return personalplaner.business.enums.enVersionCompare.NoVersion;
         }
 
         public string GetDatabaseVersion(DatabaseSettings settings)

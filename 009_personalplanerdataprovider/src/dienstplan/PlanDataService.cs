@@ -746,10 +746,10 @@ namespace personalplaner.dataprovider.dienstplan
       var newStatus = 1;
       switch (status)
       {
-        case enStatus.OPEN:
+        case enStatus.Active:
           newStatus = 1;
           break;
-        case enStatus.PENDING:
+        case enStatus.Inactive:
           newStatus = 2;
           break;
       }
@@ -848,7 +848,7 @@ namespace personalplaner.dataprovider.dienstplan
           SchemaId = schemaIdExists ? row.Field<int>("schemaid") : 0,
           Von = vonExists ? row.Field<DateTime>("von") : DateTime.MinValue,
           Bis = bisExists ? row.Field<DateTime>("bis") : DateTime.MinValue,
-          Status = statusExists ? (row.Field<int>("status")==1 ? enStatus.OPEN : enStatus.PENDING) : enStatus.PENDING,
+          Status = statusExists ? (row.Field<int>("status")==1 ? enStatus.Active : enStatus.Inactive) : enStatus.Inactive,
           Layout = layoutExists ? row.Field<string>("layout") : ""
         };
     }
@@ -906,7 +906,7 @@ namespace personalplaner.dataprovider.dienstplan
       foreach (DataRow row in table.Rows)
       {
         // Defaults to DIENST when typ is missing or cannot be read as int.
-        var dienstType = enDienstType.DIENST;
+        var dienstType = enDienstType.ArbeitsDienst;
         if (typExists)
         {
           try

@@ -246,7 +246,7 @@ namespace personalplaner.dataprovider.dienstplan
                     ID = schemaFieldExists ? row.Field<int>("schemaid") : Int32.MaxValue,
                     SchemaID = schemaFieldExists ? row.Field<int>("schemaid") : 0,
                     Name = nameFieldExists ? row.Field<string>("name") : string.Empty,
-                    Status = statusFieldExists ? (row.Field<int>("status") == 0 ? enStatus.aktiv : enStatus.inaktiv) : enStatus.aktiv
+                    Status = statusFieldExists ? (row.Field<int>("status") == 0 ? enStatus.Active : enStatus.Inactive) : enStatus.Active
                 };
 
             }
@@ -263,10 +263,10 @@ namespace personalplaner.dataprovider.dienstplan
 
             // The option counts as on only when its value is exactly 1. Any other number,
             // including 0, hides the person ID.
-            bool showPrsId = (int)DataServices.OptionsService.NumberValue(settings, enOptions.system, (int)SystemOptions.ShowPrsIdInPlan) == 1;
+            bool showPrsId = (int)DataServices.OptionsService.NumberValue(settings, enOptions.Program, (int)SystemOptions.ShowPrsIdInPlan) == 1;
             // The stored number is cast straight to enNameDisplay, so the option value must match
             // the enum's numbering.
-            var nameDisplay = (enNameDisplay)(int)DataServices.OptionsService.NumberValue(settings, enOptions.system, (int)SystemOptions.NameDisplayInPlan);
+            var nameDisplay = (enNameDisplay)(int)DataServices.OptionsService.NumberValue(settings, enOptions.Program, (int)SystemOptions.NameDisplayInPlan);
 
             // Column presence is checked once per table, so the stored procedures that feed this
             // method may return different subsets of columns. A missing column gives 0 or an empty

@@ -7,7 +7,7 @@ using personalplaner.core.sql;
 using personalplaner.business.common;
 using personalplaner.business.extensions;
 using personalplaner.business.enums;
-using personalplaner.dataprovider.DataServices;
+using static personalplaner.dataprovider.DataServices;
 using System.Data.Odbc;
 
 namespace personalplaner.dataprovider.services
@@ -26,8 +26,8 @@ namespace personalplaner.dataprovider.services
 
             // The display options are read once per table, not once per row, and every Person
             // built from this table shares them.
-            bool showId = OptionsService.NumberValue(settings, enOptions.Main, (int)enMainOptions.NameDisplayShowPersonId) == 1;
-            enNameDisplay nameDisplay = (enNameDisplay)OptionsService.NumberValue(settings, enOptions.Main, (int)enMainOptions.NameDisplay);
+            bool showId = OptionsService.NumberValue(settings, enOptions.Program, (int)enMainOptions.NameDisplayShowPersonId) == 1;
+            enNameDisplay nameDisplay = (enNameDisplay)OptionsService.NumberValue(settings, enOptions.Program, (int)enMainOptions.NameDisplay);
 
             #region attributes
 
@@ -48,7 +48,7 @@ namespace personalplaner.dataprovider.services
 
             foreach (DataRow row in table.Rows)
             {
-                enPersonTyp personTyp = enPersonTyp.Undefined;
+                enPersonTyp personTyp = enPersonTyp.None;
                 if (hasPersontyp)
                 {
                     // Field<int> throws on a DBNull "typ", so a row with a null type fails when it
@@ -61,13 +61,13 @@ namespace personalplaner.dataprovider.services
                             personTyp = enPersonTyp.Alle;
                             break;
                         case 1:
-                            personTyp = enPersonTyp.Employee;
+                            personTyp = enPersonTyp.Stammperson;
                             break;
                         case 2:
-                            personTyp = enPersonTyp.Manager;
+                            personTyp = enPersonTyp.Zusatzperson;
                             break;
                         case 3:
-                            personTyp = enPersonTyp.Admin;
+                            personTyp = enPersonTyp.Inaktiv;
                             break;
 
                     }
@@ -232,7 +232,7 @@ namespace personalplaner.dataprovider.services
 			// an Employee. This changes the passed object, not just the parameter.
 			if(person.PersonTyp == enPersonTyp.Alle)
             {
-                person.PersonTyp = enPersonTyp.Employee;
+                person.PersonTyp = enPersonTyp.Stammperson;
             }
             Querry q = new Querry(settings, "set_person");
 

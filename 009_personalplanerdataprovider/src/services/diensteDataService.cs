@@ -308,7 +308,7 @@ namespace personalplaner.dataprovider.services
       querry.AddParameter( "@bis", dienstzeit.Bis, ParameterDirection.Input );
       // Stores the unit as "Z" or "P". When reading, only the value "p" maps to Prozent and
       // anything else maps to Zeit.
-      querry.AddParameter( "@zeiteinheit", dienstzeit.ZeitEinheitTyp == enZeiteinheit.Zeit ? "Z" : "P", ParameterDirection.Input );
+      querry.AddParameter( "@zeiteinheit", dienstzeit.ZeitEinheitTyp == enZeiteinheit.Arbeit ? "Z" : "P", ParameterDirection.Input );
       querry.AddParameter( "@datevon", dienstzeit.DatumVon, ParameterDirection.Input );
       querry.AddParameter( "@datebis", dienstzeit.DatumBis, ParameterDirection.Input );
       querry.AddParameter( "@abteilungszeit", dienstzeit.IsAbteilungsZeit ? 1 : 0, ParameterDirection.Input );
@@ -484,7 +484,7 @@ namespace personalplaner.dataprovider.services
           DienstId = isvalue1 ? row.Field<int>( "dienstid" ) : 0,
           Von = isvalue2 ? row.Field<string>( "von" ) : string.Empty,
           Bis = isvalue3 ? row.Field<string>( "bis" ) : string.Empty,
-          ZeitEinheitTyp = isvalue4 ? ( row.Field<string>( "typ" ) == "p" ? enZeiteinheit.Prozent : enZeiteinheit.Zeit ) : enZeiteinheit.Zeit,
+          ZeitEinheitTyp = isvalue4 ? ( row.Field<string>( "typ" ) == "P" ? enZeiteinheit.Pause : enZeiteinheit.Arbeit ) : enZeiteinheit.Arbeit,
           DatumVon = isvalue5 ? row.Field<DateTime>( "datumvon" ) : DateTime.MinValue,
           DatumBis = isvalue6 ? row.Field<DateTime>( "datumbis" ) : DateTime.MaxValue,
           IsAbteilungsZeit = isvalue7 ? row.Field<int>( "abteilungszeit" ) == 0 ? false : true : false

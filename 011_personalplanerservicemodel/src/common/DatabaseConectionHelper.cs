@@ -70,7 +70,7 @@ namespace personalplaner.servicemodel.common {
                 catch (Exception) {
                 }
                 // Any exception maps to Failed, and nothing is logged.
-                return enVersionCompare.Failed;
+                return enVersionCompare.CantCompare;
             }
         }
 

@@ -67,7 +67,7 @@ namespace personalplaner.servicemodel.dataaccess {
         public IEnumerable<OptionValue> GetDienstTyp() {
             using (new WaitCursor()) {
                 try {
-                    return DataServices.CommonService.GetOptions(Settings.DatabaseSettings, enOptionType.Dienst);
+                    return DataServices.CommonService.GetOptions(Settings.DatabaseSettings, enOptionType.Diensttyp);
                 }
                 catch (Exception x) {
                     Console.Write(x);

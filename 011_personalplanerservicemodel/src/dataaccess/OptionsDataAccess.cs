@@ -185,7 +185,7 @@ namespace personalplaner.servicemodel.dataaccess
           {
             Console.Write(exc);
           }
-          return enNameDisplay.NachFirst;
+          return enNameDisplay.NameVorname;
         }
       }
       set

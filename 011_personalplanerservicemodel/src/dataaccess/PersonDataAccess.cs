@@ -42,7 +42,7 @@ namespace personalplaner.servicemodel.dataaccess
                     enPersonTyp type = enPersonTyp.Aktiv;
                     if (showAll)
                     {
-                        type = enPersonTyp.All;
+                        type = enPersonTyp.Alle;
                     }
                     // prsId 0 is passed through unchanged; the filter applied to it is decided by
                     // the service.
@@ -72,7 +72,7 @@ namespace personalplaner.servicemodel.dataaccess
                 {
                     // Looks across all persons so former staff are found too; First throws on an
                     // empty result, which the catch turns into null.
-                    return DataServices.PersonalService.GetPersonen(Settings.DatabaseSettings, Settings.Mandant, enPersonTyp.All, prsid).First();
+                    return DataServices.PersonalService.GetPersonen(Settings.DatabaseSettings, Settings.Mandant, enPersonTyp.Alle, prsid).First();
                 }
                 catch (Exception ex)
                 {

@@ -274,7 +274,7 @@ namespace personalplaner.gui.stamm.viewmodels
                 if (_years == null) return _years;
 
                 //vorselektiert Year aufrufen
-                SelectedYear = (from y in _years where y.Status == enStatus.In_Bearbeitung select y).FirstOrDefault();
+                SelectedYear = (from y in _years where y.Status == enStatus.Active select y).FirstOrDefault();
                 if (SelectedYear == null && _years.Count > 0)SelectedYear = _years[0];
                 
                 return _years;

@@ -168,7 +168,7 @@ namespace personalplaner.gui.stamm.viewmodels
             if (wnd.IsEmptyRow)
             {
                 var abt = wnd.SelectedAbteilung;
-                schemaItem = new PlanSchemaItem { AbteilungID = abt.AbteilungID, RowType = enPlanRowType.Leer};
+                schemaItem = new PlanSchemaItem { AbteilungID = abt.AbteilungID, RowType = enPlanRowType.None};
             }
             else
             {
@@ -290,7 +290,7 @@ namespace personalplaner.gui.stamm.viewmodels
         {
             var ad2l = new AddDiensteToLayout(ActiveListItem.SchemaID);
             var mw = GetService<IMainWindowDisplayContainer>();
-            mw.AddSimpleContentItem(enDisplayItemType.AddServices, ad2l, true);
+            mw.AddSimpleContentItem(enDisplayItemType.AddDienstToLayout, ad2l, true);
         }
 
         public ICommand ChangeStatusCommand
@@ -671,7 +671,7 @@ namespace personalplaner.gui.stamm.viewmodels
             get
             {
                 if (ActiveListItem == null) return false;
-                return ActiveListItem.Status == enStatus.InActive;
+                return ActiveListItem.Status == enStatus.Inactive;
             }
         }
 

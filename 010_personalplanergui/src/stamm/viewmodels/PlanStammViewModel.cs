@@ -255,7 +255,7 @@ namespace personalplaner.gui.stamm.viewmodels
 
             // SelectedArbeitsPlan is dereferenced here without a null check. The command's
             // CanExecute is what normally keeps it non-null.
-            this.GetService<IErrorLoger>().LoggMessage(enMessageType.Information, string.Format("Delete plan {0} clicked", SelectedArbeitsPlan.PlanId));
+            this.GetService<IErrorLoger>().LoggMessage(enMessageType.USER_EVENT, string.Format("Delete plan {0} clicked", SelectedArbeitsPlan.PlanId));
 
             var da = this.GetService<IPlanDataAccess>();
             da.DeletePlan(SelectedArbeitsPlan.PlanId);
@@ -325,7 +325,7 @@ namespace personalplaner.gui.stamm.viewmodels
             uc.SetSinglePlanSchema(SelectedArbeitsPlan.SchemaId);
 
             var container = this.GetService<IMainWindowDisplayContainer>();
-            container.AddSimpleContentItem(enDisplayItemType.PlanLayout, uc, standalone: true);
+            container.AddSimpleContentItem(enDisplayItemType.PlanLayoutStamm, uc, standalone: true);
         }
 
         #endregion

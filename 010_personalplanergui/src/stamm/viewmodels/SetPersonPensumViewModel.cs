@@ -168,7 +168,7 @@ namespace personalplaner.gui.stamm.viewmodels
             if (MessageBox.Show(Resources.PensumChangedEditAbteilungePensum, Resources.Pensum, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 IMainWindowDisplayContainer mainDisplayContainer = GetService<IMainWindowDisplayContainer>(); 
-                mainDisplayContainer.AddSimpleContentItem(enDisplayItemType.StammAbteilung, new SetPersonAbteilung(PrsID), true);
+                mainDisplayContainer.AddSimpleContentItem(enDisplayItemType.SetPersonAbteilung, new SetPersonAbteilung(PrsID), true);
             }
         }
 

@@ -102,7 +102,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
             //select new item
             IMainWindowDisplayContainer container = GetService<IMainWindowDisplayContainer>();
-            container.SelectItem(enDisplayItemType.Plan, false);
+            container.SelectItem(enDisplayItemType.MainPlanView, false);
 
             // Other view models subscribed to "NewPlanAdded" receive the new plan id.
             Mediator.NotifyColleagues("NewPlanAdded", prdid);

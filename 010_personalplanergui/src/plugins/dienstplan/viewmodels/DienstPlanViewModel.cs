@@ -353,17 +353,17 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
           switch (setmanager.NameDisplayOption)
           {
-            case enNameDisplay.VornameNachname:
+            case enNameDisplay.VornameName:
               dienstPlanRow.Name = String.Format("{0} {1}", header.Name, header.Nachname);
               break;
-            case enNameDisplay.NachnameVorname:
+            case enNameDisplay.NameVorname:
               dienstPlanRow.Name = String.Format("{0} {1}", header.Nachname, header.Name);
               break;
-            case enNameDisplay.NachnameMitVornameKuerzel:
+            case enNameDisplay.NameV:
               // Takes the first character of the first name; an empty first name would throw here.
               dienstPlanRow.Name = String.Format("{0} {1}.", header.Nachname, header.Name.Substring(0, 1));
               break;
-            case enNameDisplay.Nachname:
+            case enNameDisplay.Name:
               dienstPlanRow.Name = header.Nachname;
               break;
           }
@@ -525,14 +525,14 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
       var plsche = new PlanLayoutStamm();
       plsche.SetSinglePlanSchema(SchemaId);
       var service = GetService<IMainWindowDisplayContainer>();
-      service.AddSimpleContentItem(enDisplayItemType.PLAN_LAYOUT, plsche, true);
+      service.AddSimpleContentItem(enDisplayItemType.PlanLayoutStamm, plsche, true);
     }
     private void OnEditSaldo(Object param)
     {
       var service = GetService<IMainWindowDisplayContainer>();
       service.IsWaitVisible = true;
       var view = new EditSaldoView {PlanId = PlanId, SchemaId = SchemaId};
-      service.AddSimpleContentItem(enDisplayItemType.SALDO_LAYOUT, view, true);
+      service.AddSimpleContentItem(enDisplayItemType.EditSaldo, view, true);
     }
     private void OnPrint(Object param)
     {
@@ -592,7 +592,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
       }
 
       var container = GetService<IMainWindowDisplayContainer>();
-      container.AddSimpleContentItem(enDisplayItemType.PRINT, new PrintView(dienstPlanCopy), true);
+      container.AddSimpleContentItem(enDisplayItemType.PrintView, new PrintView(dienstPlanCopy), true);
     }
     private void OnPlanAutomation(Object param)
     {
@@ -622,7 +622,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
     {
         if (MessageBox.Show(Window.GetWindow(Parent), Resources.DeletePlanMessage, Resources.Delete, MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.OK)
       {
-        GetService<IErrorLoger>().LoggMessage(enMessageType.INFORMATION, String.Format("Delete plan {0} clicked", PlanId));
+        GetService<IErrorLoger>().LoggMessage(enMessageType.USER_EVENT, String.Format("Delete plan {0} clicked", PlanId));
         var planmanager = GetService<IPlanDataAccess>();
         planmanager.DeletePlan(PlanId);
         
@@ -668,11 +668,11 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
             return;
         }
 
-      GetService<IErrorLoger>().LoggMessage(enMessageType.INFORMATION, String.Format("Finish plan {0} clicked", PlanId));
+      GetService<IErrorLoger>().LoggMessage(enMessageType.USER_EVENT, String.Format("Finish plan {0} clicked", PlanId));
       var accessmanager = GetService<IPlanDataAccess>();
       // Finishing a plan sets it inactive rather than deleting it; other views are told to remove
       // it from display.
-      accessmanager.UpdatePlanStatus(PlanId, enStatus.INACTIVE);
+      accessmanager.UpdatePlanStatus(PlanId, enStatus.Inactive);
       Mediator.NotifyColleagues("RemovePlan", PlanId);
     }
     private void OnRecalculateSaldos(Object param)
@@ -737,7 +737,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
       // Blank duties and holidays get the holiday background; any other duty clears it so the duty
       // colour shows.
-      parameter.BackgroundColor = parameter.DienstType == enDienstType.BLANK || parameter.IsHoliday ? PersonRow.HolidayColor : null;
+      parameter.BackgroundColor = parameter.DienstType == enDienstType.Ferien || parameter.IsHoliday ? PersonRow.HolidayColor : null;
 
       // Runs after the background is set so weekend and public-holiday colouring is applied only
       // when the cell has no colour of its own and is not a holiday.

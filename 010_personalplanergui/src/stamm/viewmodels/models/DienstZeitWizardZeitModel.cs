@@ -112,7 +112,7 @@ namespace personalplaner.gui.stamm.viewmodels.models
             // hours.
             Von = "07:00";
             Bis = "18:00";
-            SelectedZeitTyp = enZeiteinheit.Stunden;
+            SelectedZeitTyp = enZeiteinheit.Arbeit;
 
 
         }
@@ -152,8 +152,8 @@ namespace personalplaner.gui.stamm.viewmodels.models
                 {
                     _zeitTypen = new List<enZeiteinheit>()
                     {
-                        enZeiteinheit.Stunden,
-                        enZeiteinheit.Minuten
+                        enZeiteinheit.Arbeit,
+                        enZeiteinheit.Pause
                     };
                 }
 
@@ -248,7 +248,7 @@ namespace personalplaner.gui.stamm.viewmodels.models
             catch (Exception ex)
             {
                 ServiceLocator.GetGlobalService<IErrorLoger>().LoggMessage(
-                    enMessageType.Error,
+                    enMessageType.ERROR,
                     "Setting the time in DienstZeitWisardZeitModel.SetTimeTotal cased an error");
 
                 ServiceLocator.GetGlobalService<IErrorLoger>().ToXML(
@@ -307,7 +307,7 @@ namespace personalplaner.gui.stamm.viewmodels.models
             catch (Exception ex)
             {
                 ServiceLocator.GetGlobalService<IErrorLoger>().LoggMessage(
-                    enMessageType.Error,
+                    enMessageType.ERROR,
                     "Setting the time in DienstZeitWisardZeitModel.SetTimeVonBis cased an error");
 
                 ServiceLocator.GetGlobalService<IErrorLoger>().ToXML(
