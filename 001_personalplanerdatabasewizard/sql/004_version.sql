@@ -1,0 +1,1 @@
+insert into PrsVerwaltung (Version) values ('1.0.0.0')
