@@ -246,7 +246,7 @@ namespace personalplaner.dataprovider.dienstplan
                     ID = schemaFieldExists ? row.Field<int>("schemaid") : Int32.MaxValue,
                     SchemaID = schemaFieldExists ? row.Field<int>("schemaid") : 0,
                     Name = nameFieldExists ? row.Field<string>("name") : string.Empty,
-                    Status = statusFieldExists ? (row.Field<int>("status") == 0 ? enStatus.Active : enStatus.Inactive) : enStatus.Active
+                    Status = statusFieldExists ? (row.Field<int>("status") == 1 ? enStatus.Active : enStatus.Inactive) : enStatus.Active
                 };
 
             }
