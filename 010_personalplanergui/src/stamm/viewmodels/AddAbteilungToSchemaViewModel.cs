@@ -226,10 +226,10 @@ namespace personalplaner.gui.stamm.viewmodels {
 
     public IList<Abteilung> AbteilungenNichtZugeteilt {
       get {
-        // Loaded lazily with showAll false. A null result becomes an empty list.
+        // Loaded lazily, without an empty first row. A null result becomes an empty list.
         if (_abteilungenNichtZugeteilt == null) {
           var dataAccess = GetService<IAbteilungDataAccess>();
-          var abteilungen = dataAccess.GetAbteilungen(showAll: false);
+          var abteilungen = dataAccess.GetAbteilungen(addEmptyRow: false);
           _abteilungenNichtZugeteilt = abteilungen != null ? new ObservableCollection<Abteilung>(abteilungen) : new ObservableCollection<Abteilung>();
         }
         return _abteilungenNichtZugeteilt;

@@ -260,9 +260,10 @@ namespace personalplaner.gui.stamm.viewmodels
             {
                 _selectedPlanLayoutItem = value;
                 RaisePropertyChanged("SelectedPlanLayoutItem");
+                // The grid clears its selection (null) when its rows are refilled.
+                if (value == null) return;
                 var da = GetService<IPlanDataAccess>();
-                // Adjustments are filtered by employee, department and plan; this setter reads
-                // PrsID on the new value, so it needs a non-null item.
+                // Adjustments are filtered by employee, department and plan.
                 var list = da.GetSaldoAnpassungen(value.PrsID, value.AbteilungID, PlanId);
                 if (SaldoAnpassungen == null)
                     SaldoAnpassungen = list != null ? new System.Collections.ObjectModel.ObservableCollection<SaldoAnpassung>(list) : new System.Collections.ObjectModel.ObservableCollection<SaldoAnpassung>();

@@ -277,10 +277,10 @@ namespace personalplaner.gui.stamm.viewmodels
                         // with deleted schemas 3, 7 and 9, schema 9 is reactivated.
                         if (optiondata.ResetLastSchemaOnDeleteSchema)
                         {
-                            var list = sda.GetSchemas(includeDeleted: false);
+                            var list = sda.GetSchemas(showInactive: false);
                             if (list == null || !list.Any())
                             {
-                                list = sda.GetSchemas(includeDeleted: true);
+                                list = sda.GetSchemas(showInactive: true);
 
                                 if (list != null && list.Any())
                                 {
@@ -316,8 +316,8 @@ namespace personalplaner.gui.stamm.viewmodels
             }
         }
         /// <summary>
-        /// Opens the layout editor for the selected plan's schema as a standalone item in the main
-        /// container.
+        /// Opens the layout editor for the selected plan's schema in the main container, replacing
+        /// a layout editor already shown there.
         /// </summary>
         private void OnEditLayout(object param)
         {
@@ -325,7 +325,7 @@ namespace personalplaner.gui.stamm.viewmodels
             uc.SetSinglePlanSchema(SelectedArbeitsPlan.SchemaId);
 
             var container = this.GetService<IMainWindowDisplayContainer>();
-            container.AddSimpleContentItem(enDisplayItemType.PlanLayoutStamm, uc, standalone: true);
+            container.AddSimpleContentItem(enDisplayItemType.PlanLayoutStamm, uc, overwrite: true);
         }
 
         #endregion

@@ -6,7 +6,7 @@ namespace personalplaner.gui.stamm.views {
     /// <summary>
     /// Interaction logic for SetPersonPensum.xaml
     /// </summary>
-    public partial class SetPersonPensum : common.controls.BaseControl {
+    public partial class SetPersonPensum : personalplaner.common.controls.BaseControl {
         /// <summary>
         /// Constructor.
         /// </summary>

@@ -4,7 +4,7 @@ namespace personalplaner.gui.stamm.windows {
     /// <summary>
     /// Interaction logic for SetPersonAnstellung.xaml
     /// </summary>
-    public partial class SetPersonAnstellung : common.controls.WindowExt {
+    public partial class SetPersonAnstellung : personalplaner.common.controls.WindowExt {
         /// <summary>
         /// Constructor.
         /// </summary>
