@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Windows;
 using personalplaner.gui.common.views;
 using personalplaner.common;

@@ -1,0 +1,7 @@
+namespace personalplaner.services
+{
+    public interface IApplicationStyleService
+    {
+        void SelectStyle(string style);
+    }
+}

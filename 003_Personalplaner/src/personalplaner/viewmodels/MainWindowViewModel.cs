@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using personalplaner.business;
+using personalplaner.business.enums;
+using personalplaner.common.mvvm;
+using personalplaner.common.mvvm.commands;
+using personalplaner.common.mvvm.common;
+
+namespace personalplaner.viewmodels
+{
+    /// <summary>
+    /// The main window's display container: menu-hosted screens and simple screens (shown over the
+    /// menu screen, without navigation) by key, with a history for MoveToPreviousView. Screens are
+    /// created on their first selection from the menu, not in the constructor.
+    /// </summary>
+    public class MainWindowViewModel : BaseViewModel, IMainWindowDisplayContainer
+    {
+        private readonly Dictionary<enDisplayItemType, FrameworkElement> _items = new Dictionary<enDisplayItemType, FrameworkElement>();
+        private readonly HashSet<enDisplayItemType> _simpleItems = new HashSet<enDisplayItemType>();
+        private readonly Stack<enDisplayItemType> _history = new Stack<enDisplayItemType>();
+        private readonly IDictionary<enDisplayItemType, Func<UserControl>> _screens;
+        private enDisplayItemType _selected = enDisplayItemType.None;
+        private enDisplayItemType _menuSelected = enDisplayItemType.None;
+        private string _database;
+        private bool _isWaitVisible;
+        private ICommand _showCommand, _backCommand;
+
+        public MainWindowViewModel(DependencyObject parent, IDictionary<enDisplayItemType, Func<UserControl>> screens)
+            : base(parent)
+        {
+            _screens = screens;
+            ServiceLocator.RegisterGlobalService<IMainWindowDisplayContainer>(this);
+        }
+
+        public string Database
+        {
+            get { return _database; }
+            set { _database = value; RaisePropertyChanged("Database"); }
+        }
+
+        public bool IsWaitVisible
+        {
+            get { return _isWaitVisible; }
+            set { _isWaitVisible = value; RaisePropertyChanged("IsWaitVisible"); }
+        }
+
+        public Dictionary<enDisplayItemType, FrameworkElement> Items
+        {
+            get { return _items; }
+        }
+
+        public FrameworkElement MenuContent
+        {
+            get { return _menuSelected == enDisplayItemType.None ? null : _items[_menuSelected]; }
+        }
+
+        public FrameworkElement SimpleContent
+        {
+            get { return IsSimpleVisible ? _items[_selected] : null; }
+        }
+
+        public bool IsSimpleVisible
+        {
+            get { return _simpleItems.Contains(_selected); }
+        }
+
+        /// <summary>
+        /// Opens the menu screen of the key given as parameter, creating it on first use.
+        /// </summary>
+        public ICommand ShowCommand
+        {
+            get { return _showCommand ?? (_showCommand = new RelayCommand<enDisplayItemType>(OnShow)); }
+        }
+
+        public ICommand BackCommand
+        {
+            get { return _backCommand ?? (_backCommand = new RelayCommand(p => MoveToPreviousView(), p => _history.Count > 0)); }
+        }
+
+        private void OnShow(enDisplayItemType key)
+        {
+            if (ContainesItem(key) && !_simpleItems.Contains(key))
+            {
+                SelectItem(key);
+                return;
+            }
+            // Each screen hides the wait overlay when it has loaded.
+            IsWaitVisible = true;
+            AddMenuContentItem(key, _screens[key](), true);
+        }
+
+        public void AddMenuContentItem(enDisplayItemType key, UserControl ctrl, bool overwrite = false)
+        {
+            Add(key, ctrl, overwrite, false);
+        }
+
+        public void AddSimpleContentItem(enDisplayItemType key, FrameworkElement ctrl, bool overwrite = false)
+        {
+            Add(key, ctrl, overwrite, true);
+        }
+
+        /// <summary>
+        /// Without overwrite an existing item of the key is kept and shown again.
+        /// </summary>
+        private void Add(enDisplayItemType key, FrameworkElement ctrl, bool overwrite, bool simple)
+        {
+            if (overwrite || !_items.ContainsKey(key))
+            {
+                _items[key] = ctrl;
+                if (simple)
+                    _simpleItems.Add(key);
+                else
+                    _simpleItems.Remove(key);
+            }
+            SelectItem(key);
+        }
+
+        public bool ContainesItem(enDisplayItemType key)
+        {
+            return _items.ContainsKey(key);
+        }
+
+        /// <summary>
+        /// A silent selection is not recorded in the history. A key without item is ignored.
+        /// </summary>
+        public void SelectItem(enDisplayItemType key, bool silent = false)
+        {
+            if (!_items.ContainsKey(key))
+                return;
+            if (!silent && _selected != enDisplayItemType.None && _selected != key)
+                _history.Push(_selected);
+            Show(key);
+        }
+
+        public void MoveToPreviousView()
+        {
+            while (_history.Count > 0)
+            {
+                var key = _history.Pop();
+                if (_items.ContainsKey(key))
+                {
+                    Show(key);
+                    return;
+                }
+            }
+        }
+
+        private void Show(enDisplayItemType key)
+        {
+            _selected = key;
+            if (!_simpleItems.Contains(key))
+                _menuSelected = key;
+            RaisePropertyChanged("MenuContent");
+            RaisePropertyChanged("SimpleContent");
+            RaisePropertyChanged("IsSimpleVisible");
+        }
+    }
+}
