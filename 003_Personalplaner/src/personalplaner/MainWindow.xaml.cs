@@ -7,6 +7,7 @@ using personalplaner.gui.plugins.about;
 using personalplaner.gui.plugins.dienstplan.views;
 using personalplaner.gui.settings.views;
 using personalplaner.gui.stamm.views;
+using personalplaner.plugins.plananalysis;
 using personalplaner.viewmodels;
 
 namespace personalplaner
@@ -30,6 +31,7 @@ namespace personalplaner
                 { enDisplayItemType.PlanungsJahrStamm, () => new PlanungsJahrStamm() },
                 { enDisplayItemType.PlanStamm, () => new PlanStamm() },
                 { enDisplayItemType.PlanLayoutStamm, () => new PlanLayoutStamm() },
+                { enDisplayItemType.PersonOverview, () => new PersonOverview() },
                 { enDisplayItemType.Settings, () => new SettingsView() },
                 { enDisplayItemType.Custom, () => new AboutView() },
             });

@@ -17,7 +17,7 @@ namespace personalplaner.gui.settings.viewmodels {
     /// <summary>
     /// ViewModel for the settings.
     /// </summary>
-    public class SettingsViewModel : common.mvvm.BaseViewModel {
+    public class SettingsViewModel : personalplaner.common.mvvm.BaseViewModel {
         /// <summary>
         /// Collection of name display options.
         /// </summary>

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.ComponentModel.Composition;
 using personalplaner.common.controls;
 
 namespace personalplaner.gui.settings.views

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using System.ComponentModel.Composition;
 
 namespace personalplaner.gui.stamm.views {
     /// <summary>
