@@ -8,6 +8,7 @@ using personalplaner.business.enums;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;
 using personalplaner.common.mvvm.common;
+using personalplaner.gui.plugins.dienstplan.windows;
 
 namespace personalplaner.viewmodels
 {
@@ -26,7 +27,7 @@ namespace personalplaner.viewmodels
         private enDisplayItemType _menuSelected = enDisplayItemType.None;
         private string _database;
         private bool _isWaitVisible;
-        private ICommand _showCommand, _backCommand;
+        private ICommand _showCommand, _backCommand, _newPlanCommand;
 
         public MainWindowViewModel(DependencyObject parent, IDictionary<enDisplayItemType, Func<UserControl>> screens)
             : base(parent)
@@ -78,6 +79,21 @@ namespace personalplaner.viewmodels
         public ICommand BackCommand
         {
             get { return _backCommand ?? (_backCommand = new RelayCommand(p => MoveToPreviousView(), p => _history.Count > 0)); }
+        }
+
+        /// <summary>
+        /// Opens the dialog that creates a plan; the dialog hides the wait overlay when loaded.
+        /// </summary>
+        public ICommand NewPlanCommand
+        {
+            get
+            {
+                return _newPlanCommand ?? (_newPlanCommand = new RelayCommand(p =>
+                {
+                    IsWaitVisible = true;
+                    new CreateNewPlan { Owner = Parent as Window }.ShowDialog();
+                }));
+            }
         }
 
         private void OnShow(enDisplayItemType key)
