@@ -37,7 +37,7 @@ namespace personalplaner.dataprovider.dienstplan
           "select planid = PlanID, atid = ATID, name = ap.Name, jahrid = JahrID, schemaid = ap.SchemaID, von = Von, bis = Bis, status = ap.Status, layout = s.Name " +
           "from ArbeitsPlan ap inner join Schemas s on ap.SchemaId = s.SchemaId");
 
-      // Same query restricted to status 1, which the mapper reads as OPEN.
+      // Same query restricted to status 1, which the mapper reads as Active.
       if (onlyactive)
         sqlstr =
           string.Format(
@@ -741,8 +741,8 @@ namespace personalplaner.dataprovider.dienstplan
     /// <returns>System.Boolean.</returns>
     public bool UpdatePlanStatus(DatabaseSettings settings, int planId, enStatus status)
     {
-      // Starts at 1, so any status other than OPEN or PENDING is written as 1, the same value as
-      // OPEN.
+      // Starts at 1, so any status other than Active or Inactive is written as 1, the same value as
+      // Active.
       var newStatus = 1;
       switch (status)
       {
@@ -905,7 +905,7 @@ namespace personalplaner.dataprovider.dienstplan
 
       foreach (DataRow row in table.Rows)
       {
-        // Defaults to DIENST when typ is missing or cannot be read as int.
+        // Defaults to ArbeitsDienst when typ is missing or cannot be read as int.
         var dienstType = enDienstType.ArbeitsDienst;
         if (typExists)
         {

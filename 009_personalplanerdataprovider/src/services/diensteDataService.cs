@@ -306,8 +306,8 @@ namespace personalplaner.dataprovider.services
       querry.AddParameter( "@prsid", dienstzeit.DienstId, ParameterDirection.Input );
       querry.AddParameter( "@von", dienstzeit.Von, ParameterDirection.Input );
       querry.AddParameter( "@bis", dienstzeit.Bis, ParameterDirection.Input );
-      // Stores the unit as "Z" or "P". When reading, only the value "p" maps to Prozent and
-      // anything else maps to Zeit.
+      // Stores the unit as "Z" (Arbeit) or "P" (Pause); reading maps "P" back to Pause and
+      // anything else to Arbeit.
       querry.AddParameter( "@zeiteinheit", dienstzeit.ZeitEinheitTyp == enZeiteinheit.Arbeit ? "Z" : "P", ParameterDirection.Input );
       querry.AddParameter( "@datevon", dienstzeit.DatumVon, ParameterDirection.Input );
       querry.AddParameter( "@datebis", dienstzeit.DatumBis, ParameterDirection.Input );
