@@ -353,11 +353,13 @@ select saldoid = SaldoID, datum = Datum, grund = Grund, stunden = Stunden, plani
 from SaldoAnpassung where PrsID = @prsid and AbteilungID = @abteilungid and PlanID = @planid
 order by Datum, SaldoID
 GO
+-- persons of the department without a duty that day and without any cell in the department that day
+-- (the planner re-checks each candidate by counting the person's cells in the department)
 create procedure get_personenwithoutdienst @planid int, @abteilungid int, @date date as
 select distinct prsid = ps.PrsID
 from ArbeitsPlan ap join PlanSchema ps on ps.SchemaID = ap.SchemaID and ps.AbteilungID = @abteilungid and ps.PrsID > 0
 where ap.PlanID = @planid
-  and not exists (select 1 from Dienstplan d where d.PlanID = @planid and d.PrsID = ps.PrsID and d.Datum = @date and d.DienstID is not null)
+  and not exists (select 1 from Dienstplan d where d.PlanID = @planid and d.PrsID = ps.PrsID and d.Datum = @date and (d.DienstID is not null or d.AbteilungID = @abteilungid))
 GO
 create procedure get_personplanovervieweaders @prsid int, @jahrid int as
 select abteilungid = z.AbteilungID, abteilungname = a.Name, planid = z.PlanID, planname = ap.Name, monat = t.Name,
@@ -374,13 +376,16 @@ from Dienstplan d join ArbeitsPlan ap on ap.PlanID = d.PlanID join Dienst di on 
 where d.PrsID = @prsid and ap.ATID = @atid and ap.JahrID = @jahrid and di.Typ = 2
 order by d.Datum
 GO
--- hours of each cell of the row from the duty times valid that day (Z rows, or the department's hours)
+-- hours of each cell of the row from the duty times valid that day (Z rows, or the department's hours);
+-- times are 'H:mm' text read as DienstZeit.Zeit reads them (hours may pass 23, no colon counts 0)
 create procedure set_recalculateplanzeit @planid int, @prsid int, @abteilungid int as
 update d set Stunden = case
     when di.DienstID is null or di.Gerechnet = 0 then 0
     when exists (select 1 from DienstZeit z where z.DienstID = d.DienstID and z.Abteilungszeit = 1 and d.Datum between z.datvon and z.datbis) then isnull(a.stundenprotag, 0)
-    else isnull((select sum(abs(datediff(minute, convert(time, z.Von), convert(time, z.Bis)))) from DienstZeit z
-      where z.DienstID = d.DienstID and z.Zeiteinheit = 'Z' and d.Datum between z.datvon and z.datbis), 0) / 60.0 end
+    else isnull((select sum(abs(m.bis - m.von)) from DienstZeit z
+      cross apply (select von = isnull(try_convert(int, left(z.Von, charindex(':', z.Von + ':') - 1)), 0) * 60 + isnull(try_convert(int, substring(z.Von, charindex(':', z.Von + ':') + 1, 5)), 0),
+        bis = isnull(try_convert(int, left(z.Bis, charindex(':', z.Bis + ':') - 1)), 0) * 60 + isnull(try_convert(int, substring(z.Bis, charindex(':', z.Bis + ':') + 1, 5)), 0)) m
+      where z.DienstID = d.DienstID and z.Zeiteinheit = 'Z' and z.Von like '%:%' and z.Bis like '%:%' and d.Datum between z.datvon and z.datbis), 0) / 60.0 end
 from Dienstplan d left join Dienst di on di.DienstID = d.DienstID left join Abteilung a on a.AbteilungID = d.AbteilungID
 where d.PlanID = @planid and d.PrsID = @prsid and d.AbteilungID = @abteilungid
 GO
@@ -396,12 +401,13 @@ update Dienstplan set RGB = @argb where PlanID = @planid and PrsID = @prsid and 
 if @@rowcount = 0
   insert into Dienstplan (PlanID, PrsID, AbteilungID, Datum, RGB) values (@planid, @prsid, @abteilungid, @datum, @argb)
 GO
--- duty series of the persons in the plan that overlap the plan's month
+-- duty series of the persons in the plan that overlap the plan's month (M rows only for a day the month has)
 create procedure get_plandienstserie @planid int as
 select prsid = s.PrsID, dienstid = s.DienstID, abteilungid = s.AbteilungID, von = s.Von, bis = s.Bis, typ = s.Typ, tag = s.Tag, planvon = ap.Von, planbis = ap.Bis
 from ArbeitsPlan ap join DienstSerie s on s.Von <= ap.Bis and s.Bis >= ap.Von
 where ap.PlanID = @planid
   and exists (select 1 from PlanSchema ps where ps.SchemaID = ap.SchemaID and ps.PrsID = s.PrsID and ps.AbteilungID = s.AbteilungID)
+  and (s.Typ <> 'M' or s.Tag between 1 and day(eomonth(ap.Von)))
 GO
 create procedure set_saldoanpassung @PlanID int, @abteilungid int, @PrsID int, @Datum date, @Grund nvarchar(255), @Stunden decimal(9,2), @retval int output as
 set nocount on
