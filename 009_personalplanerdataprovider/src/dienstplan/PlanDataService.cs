@@ -649,7 +649,7 @@ namespace personalplaner.dataprovider.dienstplan
               // dates.
               var duration = planBis.ToInt() - planVon.ToInt();
 
-              for (var i = 0; i < duration; i++) 
+              for (var i = 0; i <= duration; i++) 
               {
                 // Each candidate date is built from the plan's start year and month with day i +
                 // 1, so the loop walks day 1, 2, 3 and so on of that month, whatever day planVon

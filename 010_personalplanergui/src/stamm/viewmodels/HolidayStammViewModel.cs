@@ -139,6 +139,7 @@ namespace personalplaner.gui.stamm.viewmodels
             // delete targets the stored row.
             var holidayId = dataAccess.SetHoliday(SelectedHoliday);
             SelectedHoliday.ID = holidayId;
+            SelectedHoliday.FerienId = holidayId;
             SelectedHoliday.Name = "Holiday";
 
             if (Holidays == null) Holidays = new ObservableCollection<Holiday>();
