@@ -14,7 +14,7 @@ namespace personalplaner.tests
     /// </summary>
     public class DatabaseScriptTests
     {
-        static string Root()
+        internal static string Root()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "Personalplaner.sln")))

@@ -1,10 +1,14 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Resources;
+using System.Xml;
 using personalplaner.common.mvvm.mediator;
 using personalplaner.core.sql;
 using personalplaner.databasewizard.services;
+using personalplaner.databasewizard.viewmodels.models;
 using Xunit;
 
 namespace personalplaner.tests
@@ -80,6 +84,34 @@ namespace personalplaner.tests
             Assert.Equal(new[] { "c1" }, Steps());
             Assert.Contains(output.Lines, l => l.StartsWith("Error in sql/c.sql"));
             Assert.True(output.Finished);
+        }
+    
+        [Fact]
+        public void Logon_AnyChangeOfSourceUserOrPasswordAsksForTheCheckAgain()
+        {
+            var logon = new LogonModel(null) { OdbcSource = "dsn", User = "sa", Password = "a" };
+            // The check command needs PresentationFramework (its message box); its result is set directly.
+            var checkPassed = typeof(LogonModel).GetProperty("IsLoginValid");
+            foreach (var change in new Action[] { () => logon.OdbcSource = "dsn2", () => logon.User = "admin", () => logon.Password = "b" })
+            {
+                checkPassed.SetValue(logon, true);
+                change();
+                Assert.False(logon.IsLoginValid);
+            }
+        }
+
+        [Fact]
+        public void Start_OpensTheCompiledWizardWindow()
+        {
+            var app = new XmlDocument();
+            app.Load(Path.Combine(DatabaseScriptTests.Root(), "001_personalplanerdatabasewizard", "src", "app.xaml"));
+            // app.xaml has no content and so no BAML: StartupUri is resolved from the root of the resources.
+            var window = Path.ChangeExtension(app.DocumentElement.GetAttribute("StartupUri"), "baml").ToLowerInvariant();
+            var names = new List<string>();
+            using (var reader = new ResourceReader(typeof(UpdateDatabaseService).Assembly.GetManifestResourceStream("DatabaseWizard.g.resources")))
+                for (var entry = reader.GetEnumerator(); entry.MoveNext();)
+                    names.Add((string)entry.Key);
+            Assert.Contains(window, names);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace personalplaner.databasewizard.viewmodels.models
     private readonly IOdbcSourceService _odbcSourceService;
     private IEnumerable<string> _odbcSources;
     private IList<string> _databases;
-    private string _odbcSource, _user, _database;
+    private string _odbcSource, _user, _password, _database;
     private bool _isLoginValid;
     private ICommand _checkLoginCommand;
 
@@ -43,7 +43,11 @@ namespace personalplaner.databasewizard.viewmodels.models
     /// <summary>
     /// Set from the view's PasswordBox.
     /// </summary>
-    public string Password { get; set; }
+    public string Password
+    {
+      get { return _password; }
+      set { _password = value; IsLoginValid = false; }
+    }
 
     /// <summary>
     /// The existing Personalplaner databases; a new database's name is typed in.
