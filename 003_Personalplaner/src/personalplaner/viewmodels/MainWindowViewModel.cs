@@ -8,6 +8,8 @@ using personalplaner.business.enums;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;
 using personalplaner.common.mvvm.common;
+using personalplaner.common.mvvm.mediator;
+using personalplaner.servicemodel.dataaccess;
 using personalplaner.gui.plugins.dienstplan.windows;
 
 namespace personalplaner.viewmodels
@@ -15,7 +17,7 @@ namespace personalplaner.viewmodels
     /// <summary>
     /// The main window's display container: menu-hosted screens and simple screens (shown over the
     /// menu screen, without navigation) by key, with a history for MoveToPreviousView. Screens are
-    /// created on their first selection from the menu, not in the constructor.
+    /// created on their first selection (from the menu or by SelectItem), not in the constructor.
     /// </summary>
     public class MainWindowViewModel : BaseViewModel, IMainWindowDisplayContainer
     {
@@ -39,7 +41,25 @@ namespace personalplaner.viewmodels
         public string Database
         {
             get { return _database; }
-            set { _database = value; RaisePropertyChanged("Database"); }
+            set { _database = value; RaisePropertyChanged("Database"); RaisePropertyChanged("Title"); }
+        }
+
+        /// <summary>
+        /// The window title; it names the database only with the option "Datenbankname anzeigen".
+        /// </summary>
+        public string Title
+        {
+            get
+            {
+                var options = GetService<IOptionsDataAccess>();
+                return options != null && options.ShowDatabaseName ? "Personalplaner - " + Database : "Personalplaner";
+            }
+        }
+
+        [MediatorMessageSink("SettingsRefresh")]
+        public void SettingsRefresh()
+        {
+            RaisePropertyChanged("Title");
         }
 
         public bool IsWaitVisible
@@ -103,8 +123,6 @@ namespace personalplaner.viewmodels
                 SelectItem(key);
                 return;
             }
-            // Each screen hides the wait overlay when it has loaded.
-            IsWaitVisible = true;
             AddMenuContentItem(key, _screens[key](), true);
         }
 
@@ -119,18 +137,16 @@ namespace personalplaner.viewmodels
         }
 
         /// <summary>
-        /// Without overwrite an existing item of the key is kept and shown again.
+        /// The control given is shown, with or without overwrite: callers build a new view for each
+        /// call (for the person or plan selected now).
         /// </summary>
         private void Add(enDisplayItemType key, FrameworkElement ctrl, bool overwrite, bool simple)
         {
-            if (overwrite || !_items.ContainsKey(key))
-            {
-                _items[key] = ctrl;
-                if (simple)
-                    _simpleItems.Add(key);
-                else
-                    _simpleItems.Remove(key);
-            }
+            _items[key] = ctrl;
+            if (simple)
+                _simpleItems.Add(key);
+            else
+                _simpleItems.Remove(key);
             SelectItem(key);
         }
 
@@ -140,10 +156,14 @@ namespace personalplaner.viewmodels
         }
 
         /// <summary>
-        /// A silent selection is not recorded in the history. A key without item is ignored.
+        /// A silent selection is not recorded in the history. A menu screen not opened yet is
+        /// created, so that it receives what the caller sends next; any other key without item is
+        /// ignored.
         /// </summary>
         public void SelectItem(enDisplayItemType key, bool silent = false)
         {
+            if (!_items.ContainsKey(key) && _screens.ContainsKey(key))
+                _items[key] = _screens[key]();
             if (!_items.ContainsKey(key))
                 return;
             if (!silent && _selected != enDisplayItemType.None && _selected != key)

@@ -193,8 +193,13 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
       public void NewPlanAdded(int planid)
       {
          var datasvc = GetService<IPlanDataAccess>();
-         var ap = datasvc.GetArbeitsPlan(planid);
-         ArbeitsPlanHeaderList.Insert(0, ap);
+         // A list loaded after the plan was created (the plan screen opened for it) holds it already.
+         var ap = ArbeitsPlanHeaderList.FirstOrDefault(a => a.PlanId == planid);
+         if (ap == null)
+         {
+            ap = datasvc.GetArbeitsPlan(planid);
+            ArbeitsPlanHeaderList.Insert(0, ap);
+         }
          SelectedArbeitsPlanHeader = ap;
       }
 
