@@ -1,4 +1,8 @@
+using System;
+using System.IO;
+using personalplaner.business.common;
 using personalplaner.gui.common.viewmodels.models;
+using personalplaner.servicemodel.common;
 using Xunit;
 
 namespace personalplaner.tests
@@ -9,8 +13,32 @@ namespace personalplaner.tests
     /// Mediator's reflection resolves on construction; neither can run under Mono. The team step's
     /// own check of its model can.
     /// </summary>
+    [Collection("odbc")]
     public class GuiStartTests
     {
+        [Fact]
+        public void Start_KeepsAWorkingSavedLoginAndRefusesOneWithoutPersonalplanerDatabase()
+        {
+            // The App reads data.ser from its working directory; a refused login opens the LoginDialog.
+            string directory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                LoginData.Serialize(new LoginData { DSN = "personalplaner_test", UserName = "personalplaner", Password = "personalplaner", Database = "personalplaner_test" });
+                // The test's catalog names the table PrsVerwaltung as SQL Server's does.
+                OdbcTestDatabase.Run("drop table if exists sysobjects", "create table sysobjects (name varchar(50), type char(1))");
+                Assert.False(new DatabaseConectionHelper().TestConnection());
+
+                OdbcTestDatabase.Run("insert into sysobjects values ('PrsVerwaltung', 'U')");
+                Assert.True(new DatabaseConectionHelper().TestConnection());
+            }
+            finally
+            {
+                OdbcTestDatabase.Run("drop table if exists sysobjects");
+                Environment.CurrentDirectory = directory;
+            }
+        }
+
         [Fact]
         public void InitWizardTeam_SavesOnlyValidDepartmentsAndStartsANewOne()
         {

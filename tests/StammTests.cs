@@ -4,7 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using personalplaner.business.common;
+using personalplaner.business.enums;
 using personalplaner.business.stamm;
+using personalplaner.common;
 using personalplaner.common.mvvm.mediator;
 using personalplaner.gui.stamm.viewmodels;
 using personalplaner.gui.stamm.viewmodels.models;
@@ -123,6 +126,31 @@ namespace personalplaner.tests
             Assert.True(vm.CreateNextYear());
             Assert.Contains("CreateNewYear(2025)", common.Calls);
             Assert.Contains("SetPersonZeiten(5)", common.Calls);
+        }
+
+        [Fact]
+        public void PlanningYears_ReactivatingAYearMovesTheProgramToIt()
+        {
+            var common = new Fake<ICommonDataAccess>();
+            common.On["GetActiveJahr"] = a => 2023;
+            common.On["GetActiveJahrId"] = a => 4;
+            var vm = new PlanungsJahrStammViewModel(null);
+            vm.ServiceLocator.RegisterService(common.Object);
+            vm.SelectedYear = new PlanYear { JahrId = 4, Jahr = 2023, Status = enStatus.Inactive };
+            var settings = SettingsProvider.Settings;
+            SettingsProvider.Settings = new Settings { Year = 2024, YearId = 5 };
+            try
+            {
+                vm.ReactivateCommand.Execute(null);
+
+                Assert.Contains("ReactivateYear(2023)", common.Calls);
+                Assert.Equal(2023, SettingsProvider.Settings.Year);
+                Assert.Equal(4, SettingsProvider.Settings.YearId);
+            }
+            finally
+            {
+                SettingsProvider.Settings = settings;
+            }
         }
 
         [Fact]

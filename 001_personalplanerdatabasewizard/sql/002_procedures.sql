@@ -315,11 +315,12 @@ left join Dienst di on di.DienstID = d.DienstID
 where d.PlanID = @planid and d.PrsID = @prsid
 order by d.Datum
 GO
--- vortrag = carried saldo of the year + saldo of the earlier plans of the year
+-- vortrag = carried saldo of the year + saldo of the earlier plans of the year;
+-- haben counts the holiday hours too, so the plan's diff is what the next plan carries over
 create procedure get_saldo @prsid int, @planid int, @abteilungid int as
 select vortrag = isnull((select sum(Vortrag) from PersonZeit where PrsID = @prsid and AbteilungID = @abteilungid and JahrID = ap.JahrID), 0)
     + isnull((select sum(q.haben + q.ferien - q.soll + q.anpassung) from PlanZeiten q where q.PrsID = @prsid and q.AbteilungID = @abteilungid and q.JahrID = ap.JahrID and q.Von < ap.Von), 0),
-  soll = isnull(z.soll, 0), haben = isnull(z.haben, 0), ferien = isnull(z.ferien, 0), anpassung = isnull(z.anpassung, 0)
+  soll = isnull(z.soll, 0), haben = isnull(z.haben + z.ferien, 0), ferien = isnull(z.ferien, 0), anpassung = isnull(z.anpassung, 0)
 from ArbeitsPlan ap left join PlanZeiten z on z.PlanID = ap.PlanID and z.PrsID = @prsid and z.AbteilungID = @abteilungid
 where ap.PlanID = @planid
 GO

@@ -120,6 +120,7 @@ namespace personalplaner.business
             {
                 _id = value;
                 RaisePropertyChanged("ID");
+                RaisePropertyChanged("IsNew");
             }
         }
 

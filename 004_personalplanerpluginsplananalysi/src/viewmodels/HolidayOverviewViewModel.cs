@@ -118,7 +118,7 @@ namespace personalplaner.plugins.plananalysis.viewmodels
                   return null;
 
                var dataAccess = GetService<ICommonDataAccess>();
-               var result = dataAccess.GetFeiertage(SelectedYear.JahrId);
+               var result = dataAccess.GetFeiertage(SelectedYear.Jahr);
                _feiertage = result != null ? new List<Feiertag>(result) : new List<Feiertag>();
             }
 

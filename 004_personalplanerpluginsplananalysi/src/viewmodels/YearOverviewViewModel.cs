@@ -93,7 +93,7 @@ namespace personalplaner.plugins.plananalysis.viewmodels
          var result = planDataAccess.GetPlanOverviewHeaders(PrsId, SelectedYear.JahrId);
          Headers = result != null ? result.ToList() : new List<PlanOverviewHeader>();
 
-         var feiertage = options.ColorWeekendInPlan ? GetService<ICommonDataAccess>().GetFeiertage(SelectedYear.JahrId) : null;
+         var feiertage = options.ColorWeekendInPlan ? GetService<ICommonDataAccess>().GetFeiertage(SelectedYear.Jahr) : null;
          var feiertagDates = feiertage != null ? feiertage.Select(a => a.Von).ToList() : new List<DateTime>();
 
          Collection.Clear();

@@ -19,7 +19,8 @@ namespace personalplaner.servicemodel.common {
                 // Cached before the test, so login data that fails the test still replaces the
                 // earlier value.
                 _logindata = ld;
-                DataServices.DatabaseService.TestDatabaseConnection(ld);
+                if (!DataServices.DatabaseService.TestDatabaseConnection(ld))
+                    return false;
             }
             catch (Exception) {
                 return false;
@@ -40,7 +41,8 @@ namespace personalplaner.servicemodel.common {
                 // value then carries this override.
                 ld.Database = database;
                 _logindata = ld;
-                DataServices.DatabaseService.TestDatabaseConnection(ld);
+                if (!DataServices.DatabaseService.TestDatabaseConnection(ld))
+                    return false;
             }
             catch (Exception) {
                 return false;

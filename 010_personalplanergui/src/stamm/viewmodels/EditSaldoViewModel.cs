@@ -169,10 +169,10 @@ namespace personalplaner.gui.stamm.viewmodels
             var da = GetService<IPlanDataAccess>();
             da.DeleteSaldoAnpassung(SelectedSaldoAnpassug);
             SaldoAnpassungen.Remove(SelectedSaldoAnpassug);
-            // The selection is cleared before the mediator call, so the notification carries a
-            // null adjustment.
-            SelectedSaldoAnpassug = null;
+            // The open plan refreshes the saldo of the deleted adjustment's person, then the
+            // selection is cleared.
             Mediator.NotifyColleagues<SaldoAnpassung>("RefreshPersonSaldo", SelectedSaldoAnpassug);
+            SelectedSaldoAnpassug = null;
         }
 
         #endregion

@@ -89,6 +89,10 @@ namespace personalplaner.gui.stamm.viewmodels
         {
             var mw = GetService<IMainWindowDisplayContainer>();
             mw.IsWaitVisible = false;
+            // Unload cleared the selection; the single layout is shown again when the view is back
+            // (e.g. from "Dienste zuweisen").
+            if (IsSingleItem && ActiveListItem == null && PlanLayouts.Count > 0)
+                ActiveListItem = PlanLayouts[0];
         }
         
 
@@ -179,10 +183,10 @@ namespace personalplaner.gui.stamm.viewmodels
                 ShowPrsId = opt.ShowPrsId, NameDisplay = opt.NameDisplayOption};                
             }
 
-            // Max + 1 on the 1-based IDs equals the 0-based index just after the department's last
+            // Max on the 1-based IDs equals the 0-based index just after the department's last
             // row. For example, if the last row has ID 7, the new row is inserted at index 7 and
             // becomes position 8. This depends on the IDs matching the list positions.
-            var newSortOrder = (from a in SelectedPlanLayout where a.AbteilungID == wnd.SelectedAbteilung.AbteilungID select a.PersonSchemaID).ToList().Max() + 1;
+            var newSortOrder = (from a in SelectedPlanLayout where a.AbteilungID == wnd.SelectedAbteilung.AbteilungID select a.PersonSchemaID).ToList().Max();
             SelectedPlanLayout.Insert(newSortOrder, schemaItem);
 
             //reorder built in sortorder

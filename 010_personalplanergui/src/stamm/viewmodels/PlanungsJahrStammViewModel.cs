@@ -7,6 +7,7 @@ using System.Windows.Input;
 using personalplaner.business;
 using personalplaner.business.enums;
 using personalplaner.business.stamm;
+using personalplaner.common;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;
 using personalplaner.common.mvvm.common;
@@ -76,8 +77,15 @@ namespace personalplaner.gui.stamm.viewmodels
             private set { _months = value; RaisePropertyChanged("Months"); }
         }
 
+        /// <summary>
+        /// After a change of the open year the running program works on the year now open, as the
+        /// App sets it at its start.
+        /// </summary>
         private void ReloadYears()
         {
+            var da = GetService<ICommonDataAccess>();
+            SettingsProvider.Settings.Year = da.GetActiveJahr();
+            SettingsProvider.Settings.YearId = da.GetActiveJahrId();
             _years = null;
             RaisePropertyChanged("Years");
         }
