@@ -128,19 +128,19 @@ namespace personalplaner.viewmodels
 
         public void AddMenuContentItem(enDisplayItemType key, UserControl ctrl, bool overwrite = false)
         {
-            Add(key, ctrl, overwrite, false);
+            Add(key, ctrl, false);
         }
 
         public void AddSimpleContentItem(enDisplayItemType key, FrameworkElement ctrl, bool overwrite = false)
         {
-            Add(key, ctrl, overwrite, true);
+            Add(key, ctrl, true);
         }
 
         /// <summary>
         /// The control given is shown, with or without overwrite: callers build a new view for each
         /// call (for the person or plan selected now).
         /// </summary>
-        private void Add(enDisplayItemType key, FrameworkElement ctrl, bool overwrite, bool simple)
+        private void Add(enDisplayItemType key, FrameworkElement ctrl, bool simple)
         {
             _items[key] = ctrl;
             if (simple)
