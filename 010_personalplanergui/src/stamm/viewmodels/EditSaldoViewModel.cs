@@ -166,12 +166,14 @@ namespace personalplaner.gui.stamm.viewmodels
                 Properties.Resources.EintragLoeschen, MessageBoxButton.YesNo, MessageBoxImage.Exclamation) != MessageBoxResult.Yes)
                 return;
 
+            // Kept aside: removing the selected row makes the grid write null into the selection.
+            var deleted = SelectedSaldoAnpassug;
             var da = GetService<IPlanDataAccess>();
-            da.DeleteSaldoAnpassung(SelectedSaldoAnpassug);
-            SaldoAnpassungen.Remove(SelectedSaldoAnpassug);
+            da.DeleteSaldoAnpassung(deleted);
+            SaldoAnpassungen.Remove(deleted);
             // The open plan refreshes the saldo of the deleted adjustment's person, then the
             // selection is cleared.
-            Mediator.NotifyColleagues<SaldoAnpassung>("RefreshPersonSaldo", SelectedSaldoAnpassug);
+            Mediator.NotifyColleagues<SaldoAnpassung>("RefreshPersonSaldo", deleted);
             SelectedSaldoAnpassug = null;
         }
 

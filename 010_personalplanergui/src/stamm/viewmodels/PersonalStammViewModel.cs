@@ -508,9 +508,9 @@ namespace personalplaner.gui.stamm.viewmodels {
         _displayedItems = new List<Person>();
         view.Filter = Filter;
 
-        // set selected person to first visible
+        // set selected person to first visible, as a click on its row would
         if (_displayedItems.Count > 0) {
-          this.Model.SelectedPerson = _displayedItems[0];
+          ActiveGridItem = _displayedItems[0];
         }
       }
     }

@@ -327,7 +327,8 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
          }
 
          // Only the open view is closed; the header stays in ArbeitsPlanHeaderList so it can be
-         // opened again.
+         // opened again. With no view left the header selection is cleared through its field, so
+         // the wait indicator stays off and a click on the header opens the plan again.
          ArbeitsPlaene.Remove(toRemove);
          if (ArbeitsPlaene.Keys.Count > 0)
          {
@@ -336,6 +337,8 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
          else
          {
             SelectedArbeitsPlan = null;
+            _selectedArbeitsPlanHeader = null;
+            RaisePropertyChanged("SelectedArbeitsPlanHeader");
             var viewcontroler = GetService<IViewControler>();
             viewcontroler.SelectControl(null);
             var mwservice = GetService<IMainWindowDisplayContainer>();
