@@ -123,12 +123,17 @@ namespace Personalplaner.Gui.Mask
 
         public void NewClicked()
         {
-            // Selecting the first entries fires comboDienst_SelectedIndexChanged, which fills the
-            // fields from that shift.
+            // No shift is selected, so SaveClicked inserts a new one. The fields are emptied
+            // for the new entry.
             if (comboDienst.Items.Count > 0)
             {
-                comboDienst.SelectedIndex = 0;
+                comboDienst.SelectedIndex = -1;
             }
+            txtName.Text = "";
+            txtKurzText.Text = "";
+            txtBeschr.Text = "";
+            txtFarbe.BackColor = System.Drawing.Color.FromArgb(-1);
+            checkRechnen.Checked = true;
 
             if (comboTyp.Items.Count > 0)
             {
