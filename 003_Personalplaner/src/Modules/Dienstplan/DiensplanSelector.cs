@@ -84,7 +84,7 @@ namespace Personalplaner.Modules.Dienstplan
 
         /// <summary>
         /// Height the host should give the panel: own top and bottom margins, plus for each section
-        /// its header height and margins. A section whose header reports IsCollapsed also adds its
+        /// its header height and margins. A section whose header does not report IsCollapsed also adds its
         /// body height. Reaching the duty section ends the sum, so sections after it never count.
         /// Its ControlHeight is added unless it exceeds maxHeight, in which case the whole result
         /// becomes maxHeight. Example: maxHeight 300 and ControlHeight 350 gives 300.
@@ -96,7 +96,7 @@ namespace Personalplaner.Modules.Dienstplan
             foreach (CollapsibleItem item in collapsibleControl.Nodes)
             {
                 actheight += item.Header.Height + item.Margin.Top + item.Margin.Bottom;
-                if (item.Header.IsCollapsed)
+                if (!item.Header.IsCollapsed)
                 {
                     if (item is DienstSelect)
                     {
