@@ -158,8 +158,19 @@ namespace Personalplaner
                     vM = short.Parse(DateUtil.GetMonth(von));
                     bM = short.Parse(DateUtil.GetMonth(bis));
 
-                    // Only ranges starting or ending in this month are coloured; a range that
-                    // spans the whole month without touching either end is skipped.
+                    // A range that spans the whole month without touching either end colours
+                    // every day column; ranges starting or ending in this month are handled below.
+                    int vMonths = short.Parse(DateUtil.GetYear(von)) * 12 + vM;
+                    int bMonths = short.Parse(DateUtil.GetYear(bis)) * 12 + bM;
+                    if (vMonths < Year * 12 + monat && bMonths > Year * 12 + monat)
+                    {
+                        for (int d = colsT; d < column.Count; d++)
+                        {
+                            PDienstColumn fullPds = (PDienstColumn)column[d];
+                            fullPds.ColorName = PlanOption.FerienColorName;
+                            fullPds.RGB = PlanOption.FerienColorARGB;
+                        }
+                    }
                     if (vM == monat || bM == monat)
                     {
                         vD = short.Parse(DateUtil.GetDay(von));
