@@ -107,7 +107,7 @@ namespace Pridario.PrsCommon.Data.Anstellung
 			// Single quotes are doubled so the name stays inside the SQL string literal. A null
 			// name is searched as an empty string.
 			string safeName = name == null ? string.Empty : name.Replace("'", "''");
-			System.Data.DataView dv = SimpleQuerry.ExecuteForDataView(@"select * from Anstellungen where Name = '" + safeName + "'");
+			System.Data.DataView dv = SimpleQuerry.ExecuteForDataView(@"select * from Anstellung where Name = '" + safeName + "'");
 			if (dv != null)
 			{
 				if (dv.Count > 0)
