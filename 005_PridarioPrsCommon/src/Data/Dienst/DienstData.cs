@@ -104,7 +104,7 @@ namespace Pridario.PrsCommon.Data.Dienst
                         int year = Int32.Parse(DateUtil.GetYear(planvon));
 
                         DateTime dtt;
-                        for (int count = 0; count < dayCount; count++)
+                        for (int count = 0; count <= dayCount; count++)
                         {
                             // Days are built from the first of the plan month, so planvon is
                             // assumed to start on day 1 and the count must not exceed the days in
