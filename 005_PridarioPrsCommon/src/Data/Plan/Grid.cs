@@ -140,7 +140,7 @@ namespace Pridario.PrsCommon.Data.Plan
             // Day columns are named after the day part of each cell date in the first row. Two
             // dates with the same day number would give duplicate column names and Add would
             // throw.
-            for (int i = 0; i < rows[0].Cells.Length; i++)
+            for (int i = 0; rows.Length > 0 && i < rows[0].Cells.Length; i++)
                 dt.Columns.Add(DateUtil.GetDay(this[0, i].Datum), typeof(string));
 
             DataRow dr;
