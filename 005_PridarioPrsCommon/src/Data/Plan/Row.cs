@@ -28,7 +28,9 @@ namespace Pridario.PrsCommon.Data.Plan
         /// <param name="prsid"></param>
         public Row(Int32 planid, Int32 prsschemaid, Int32 prsid)
         {
-            InitData(planid, prsschemaid, prsid);
+            this.PlanID = planid;
+            this.PrsSchemaID = prsschemaid;
+            this.PrsID = prsid;
         }
 
 
