@@ -154,13 +154,6 @@ namespace Pridario.PrsUtil.Controls
             // Header rows (prsid 0) do not react to the arrows.
             if (Int32.Parse(m_schemagrid[e.RowIndex].Row["prsid"].ToString()) != 0)
             {
-
-                // A copy is made first because RemoveAt detaches the original row and its values
-                // could no longer be read.
-                DataRow newdr = m_schemagrid.Table.NewRow();
-                object[] array = m_schemagrid.Table.Rows[e.RowIndex].ItemArray;
-                newdr.ItemArray = array;
-
                 switch (e.ColumnIndex)
                 {
                     // Column 0 is "up": the move is allowed only within the same department and
@@ -169,8 +162,9 @@ namespace Pridario.PrsUtil.Controls
                         if ((e.RowIndex > 0) && (Int32.Parse(m_schemagrid[e.RowIndex].Row["abteilungid"].ToString()) == Int32.Parse(m_schemagrid[e.RowIndex - 1].Row["abteilungid"].ToString()))
                            && Int32.Parse(m_schemagrid[e.RowIndex - 1].Row["prsid"].ToString()) != 0)
                         {
-                            m_schemagrid.Table.Rows.RemoveAt(e.RowIndex);
-                            m_schemagrid.Table.Rows.InsertAt(newdr, e.RowIndex - 1);
+                            object[] above = m_schemagrid[e.RowIndex - 1].Row.ItemArray;
+                            m_schemagrid[e.RowIndex - 1].Row.ItemArray = m_schemagrid[e.RowIndex].Row.ItemArray;
+                            m_schemagrid[e.RowIndex].Row.ItemArray = above;
                             --newrow;
                         }
                         break;
@@ -180,8 +174,9 @@ namespace Pridario.PrsUtil.Controls
                         if ((e.RowIndex < Rows.Count - 1) && (Int32.Parse(m_schemagrid[e.RowIndex].Row["abteilungid"].ToString()) == Int32.Parse(m_schemagrid[e.RowIndex + 1].Row["abteilungid"].ToString()))
                             && Int32.Parse(m_schemagrid[e.RowIndex + 1].Row["prsid"].ToString()) != 0)
                         {
-                            m_schemagrid.Table.Rows.RemoveAt(e.RowIndex);
-                            m_schemagrid.Table.Rows.InsertAt(newdr, e.RowIndex + 1);
+                            object[] below = m_schemagrid[e.RowIndex + 1].Row.ItemArray;
+                            m_schemagrid[e.RowIndex + 1].Row.ItemArray = m_schemagrid[e.RowIndex].Row.ItemArray;
+                            m_schemagrid[e.RowIndex].Row.ItemArray = below;
                             ++newrow;
                         }
                         break;
