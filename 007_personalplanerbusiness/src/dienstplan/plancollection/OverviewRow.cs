@@ -48,11 +48,12 @@ namespace personalplaner.business.dienstplan.plancollection
             while (items.Count>0)
             {
                 var source = items[0];
+                var matched = false;
 
                 foreach (var item in this)
                 {
                     // Equality compares full DateTime values, so an item with a time part matches
-                    // no day and this loop never ends.
+                    // no day and is dropped from the list unplaced.
                     if (source.Datum == item.Datum)
                     {
                         // Items without their own color inherit the row color so the grid stays
@@ -66,10 +67,15 @@ namespace personalplaner.business.dienstplan.plancollection
                         source.AbteilungId = AbteilungId;
                         Replace(item,source);
                         items.Remove(source);
+                        matched = true;
                         // Break is required because Replace changes the collection being
                         // enumerated.
                         break;
                     }
+                }
+                if (!matched)
+                {
+                    items.RemoveAt(0);
                 }
             }
         }
