@@ -31,13 +31,13 @@ namespace personalplaner.business.extensions
         }
 
         /// <summary>
-        /// Builds a yyyyMMdd number from the short date string, reading fixed positions of a
-        /// dd.MM.yyyy layout. For 31.01.2024 the result is 20240131. Other culture formats give
-        /// wrong digits, or make Parse throw.
+        /// Builds a yyyyMMdd number from the date written as dd.MM.yyyy, reading fixed positions of a
+        /// dd.MM.yyyy layout. For 31.01.2024 the result is 20240131. The layout does not depend
+        /// on the current culture.
         /// </summary>
         public static int ToInt(this DateTime value)
         {
-            string s = value.ToShortDateString();
+            string s = value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
             return Int32.Parse(
                 string.Format("{0}{1}{2}{3}{4}{5}{6}{7}",
                 s[6], s[7], s[8], s[9], s[3], s[4], s[0], s[1])
