@@ -38,7 +38,7 @@ namespace personalplaner.business.extensions
                     defPrecision = 100;
                     break;
             }
-            int intVal = (int)(value * defPrecision);
+            int intVal = (int)((decimal)value * defPrecision);
             double doubleVal = intVal;
             return doubleVal/defPrecision;
         }
