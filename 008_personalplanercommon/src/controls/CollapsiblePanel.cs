@@ -83,6 +83,10 @@ namespace personalplaner.common.controls
         ci.DataContext = item;
         ci.Content = button;
       }
+      else
+      {
+        base.PrepareContainerForItemOverride(element, item);
+      }
     }
 
   }
