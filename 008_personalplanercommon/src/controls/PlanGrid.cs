@@ -528,7 +528,7 @@ namespace personalplaner.common.controls
             if (pgrid != null)
             {
                 pgrid.Columns[1].Visibility = ShowPensumColumn ? Visibility.Visible : Visibility.Collapsed;
-                pgrid.Columns[1].Width = 0;
+                pgrid.Columns[1].Width = ShowPensumColumn ? new DataGridLength(1, DataGridLengthUnitType.Auto) : new DataGridLength(0);
                 if (IsGridForPrinting)
                 {
                     pgrid.Columns[1].Header = "Pns";
