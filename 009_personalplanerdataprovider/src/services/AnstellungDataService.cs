@@ -58,9 +58,9 @@ namespace personalplaner.dataprovider.services
         /// <returns></returns>
         public int GetAnstellungID(DatabaseSettings settings, int prsid)
         {
-            // Only an assignment that covers the current server time counts. Any error, no row or
+            // Only an assignment that covers the current server date counts. Any error, no row or
             // a non-numeric value all give 0.
-            var @string = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= GETDATE() and PrsID = " + prsid;
+            var @string = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and PrsID = " + prsid;
             try
             {
                 DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, @string, false);
