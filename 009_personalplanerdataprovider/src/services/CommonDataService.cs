@@ -387,26 +387,22 @@ namespace personalplaner.dataprovider.services
             string name = "";
 
             for (int i = 0; i < table.Rows.Count; i++)
+            {
                 try
                 {
-                    try
-                    {
-                        monthno = table.Rows[i].Field<int>("wert");
-                        name = table.Rows[i].Field<string>("textwert");
-                    }
-                    catch (Exception e)
-                    {
-                        Logger.ToXML("Year Error", "CreateNewYear", e.Message);
-                    }
+                    monthno = table.Rows[i].Field<int>("wert");
+                    name = table.Rows[i].Field<string>("textwert");
                 }
-                finally
+                catch (Exception e)
                 {
-                    // This runs in finally, so a row whose wert or textwert cannot be read still
-                    // creates a month, using the values left from the previous row. On the first
-                    // row those values are 0 and "", and new DateTime(year, 0, 1) then throws out
-                    // of CreateNewYear after the year row already exists.
-                    SetNewMonth(settings, year, monthno, name, new DateTime(year, monthno, 1), new DateTime(year, monthno, DateTime.DaysInMonth(year, monthno)), mandid);
+                    Logger.ToXML("Year Error", "CreateNewYear", e.Message);
+                    continue;
                 }
+
+                // A row whose wert or textwert cannot be read is logged and skipped, so no month
+                // is created from it.
+                SetNewMonth(settings, year, monthno, name, new DateTime(year, monthno, 1), new DateTime(year, monthno, DateTime.DaysInMonth(year, monthno)), mandid);
+            }
 
             return true;
         }
