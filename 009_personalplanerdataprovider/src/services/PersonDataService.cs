@@ -200,12 +200,11 @@ namespace personalplaner.dataprovider.services
 
         public IEnumerable<Holiday> GetHolidays(DatabaseSettings settings, int prsid, int year, int month)
         {
-            // A period is matched by the month of its start or end. For example, with a month of
-            // 6, a holiday from May 20th to July 10th is not returned, because neither end falls
-            // in June.
+            // A period is matched when it overlaps the month. For example, with a month of
+            // 6, a holiday from May 20th to July 10th is returned, because it covers June.
             string sqlCode = string.Format(
-                "select ferienid = FerienID, prsid = PrsId, von = Von, bis = Bis from Ferien where PrsId = {0} and ((DATEPART(YYYY,Von) = {1} and (DATEPART(MM,Von) = {2})) or (DATEPART(YYYY,Bis) = {1} and DATEPART(MM,Bis) = {2})) order by Von, Bis"
-                , prsid, year, month);
+                "select ferienid = FerienID, prsid = PrsId, von = Von, bis = Bis from Ferien where PrsId = {0} and (DATEPART(YYYY,Von) * 100 + DATEPART(MM,Von)) <= {1} and (DATEPART(YYYY,Bis) * 100 + DATEPART(MM,Bis)) >= {1} order by Von, Bis"
+                , prsid, year * 100 + month);
 
             DataTable table = SimpleQuerry.ExecuteForDataTable(settings, sqlCode, false);
 
