@@ -95,8 +95,7 @@ namespace personalplaner.gui.common.viewmodels
         return;
       }
 
-      // If the user test throws, the exception is swallowed and the database check below still
-      // runs.
+      // If the user test throws, the error is shown and the dialog stays open.
       try
       {
         var dataAccess = GetService<IDatabaseDataAccess>();
@@ -106,12 +105,14 @@ namespace personalplaner.gui.common.viewmodels
           return;
         }
       }
-      catch
+      catch (Exception e)
       {
+        MessageBox.Show(e.Message, "Verbindungsfehler", MessageBoxButton.OK, MessageBoxImage.Error);
+        return;
       }
 
       // The login is saved only after the database check succeeds. If that check throws, the
-      // dialog still closes with true, but nothing is saved.
+      // error is shown and the dialog stays open.
       try
       {
         var dataAccess = GetService<IDatabaseDataAccess>();
@@ -127,6 +128,8 @@ namespace personalplaner.gui.common.viewmodels
       }
       catch (Exception e)
       {
+        MessageBox.Show(e.Message, "Verbindungsfehler", MessageBoxButton.OK, MessageBoxImage.Error);
+        return;
       }
 
       ((Window)Parent).DialogResult = true;
