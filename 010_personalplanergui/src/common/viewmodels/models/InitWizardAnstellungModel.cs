@@ -48,9 +48,10 @@ namespace personalplaner.gui.common.viewmodels.models
 
       private void OnSave(Object parameter)
       {
-         // Adds the edited object itself. Saving a row that came from the grid adds that same
-         // instance again, so it appears twice.
-         Anstellungen.Add(SelectedAnstellung);
+         // Adds the edited object itself. A row that came from the grid is already in the list
+         // and is edited in place.
+         if (!Anstellungen.Contains(SelectedAnstellung))
+            Anstellungen.Add(SelectedAnstellung);
          ActiveGridItem = null;
          SetNewAbteilung();
       }
