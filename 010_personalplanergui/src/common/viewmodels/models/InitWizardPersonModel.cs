@@ -75,11 +75,11 @@ namespace personalplaner.gui.common.viewmodels.models
         /// </summary>
         void OnOkCommand(object parameter)
         {
-            Personen.Add(SelectedPerson);
-            // Throws if this same person instance was already added, since Dictionary.Add rejects
-            // duplicate keys.
-            AdditionalInfos.Add(SelectedPerson, AdditionalInfoModel);
-            PersonAbteilungen.Add(SelectedPerson, PersonAbteilungModel);
+            if (!Personen.Contains(SelectedPerson))
+                Personen.Add(SelectedPerson);
+            // Finishing a person already in the list again replaces its stored models.
+            AdditionalInfos[SelectedPerson] = AdditionalInfoModel;
+            PersonAbteilungen[SelectedPerson] = PersonAbteilungModel;
 
             InitializePerson();
             SelectedView = Views[0];
