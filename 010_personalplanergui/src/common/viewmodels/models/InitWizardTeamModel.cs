@@ -51,9 +51,10 @@ namespace personalplaner.gui.common.viewmodels.models
 
         private void OnSave(object parameter)
         {
-            // The edited item is added as it is; saving a row picked from the grid adds that same
-            // object again, giving a duplicate entry.
-            Abteilungen.Add(SelectedAbteilung);
+            // The edited item is added only when it is not in the list yet; a row picked from the
+            // grid is already there and is edited in place.
+            if (!Abteilungen.Contains(SelectedAbteilung))
+                Abteilungen.Add(SelectedAbteilung);
             ActiveGridItem = null;
             SetNewAbteilung();
         }
