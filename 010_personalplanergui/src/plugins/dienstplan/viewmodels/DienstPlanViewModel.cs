@@ -454,12 +454,12 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
         // The overview counts assume every row in the collection has the same number of items as
         // the first row, one per day; indexing d[index] throws if a row is shorter, and an empty
         // collection skips counting entirely.
-        for (var index = 0; index < dienstPlanCollection[0].Count; index++)
+        for (var index = 0; index < (dienstPlanCollection.Count > 0 ? dienstPlanCollection[0].Count : 0); index++)
         {
           var i = 0;
           foreach (var d in dienstPlanCollection)
           {
-            if (d[index].DienstId == dienstOverviewItem.DienstId)
+            if (d[index].DienstId == dienstOverviewItem.DienstId && d[index].AbteilungId == dienstOverviewItem.AbteilungId)
             {
               i++;
             }
@@ -760,8 +760,8 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
         var i = 0;
         foreach (var dpr in Collection)
         {
-          // Unlike the initial count in InitializePlan, this recount also requires a matching
-          // department id, so totals after a click can differ from totals after a reload.
+          // Like the initial count in InitializePlan, this recount also requires a matching
+          // department id.
           if (dpr[diensIndex].DienstId == dvro.DienstId && dpr[diensIndex].AbteilungId == dvro.AbteilungId)
           {
             i++;
