@@ -97,8 +97,8 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
          }
          set
          {
-            // The wait indicator is switched on here but never switched off in this setter; the
-            // close, remove and delete handlers switch it off.
+            // The wait indicator is switched on here and only switched off in this setter when the
+            // header is cleared; otherwise the close, remove and delete handlers switch it off.
             var mwservice = GetService<IMainWindowDisplayContainer>();
             mwservice.IsWaitVisible = true;
             using (new WaitCursor())
@@ -108,6 +108,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
                if (value == null)
                {
                   SelectedArbeitsPlan = null;
+                  mwservice.IsWaitVisible = false;
                }
                else
                {
