@@ -73,7 +73,7 @@ namespace personalplaner.gui.stamm.viewmodels.models
         /// </summary>
         private void OnAddTime(object parameter)
         {
-            if (this.Von == "00:00" && this.Bis == "00:00")
+            if (String.IsNullOrEmpty(this.Von) || String.IsNullOrEmpty(this.Bis) || (this.Von == "00:00" && this.Bis == "00:00"))
             {
                 base.MessageBox.Show("Es ist keine gültige Zeit angegeben.", "", MessageBoxButton.OK, MessageBoxImage.Information);
 
