@@ -142,11 +142,12 @@ namespace personalplaner.servicemodel.dataaccess
             {
                 try
                 {
-                    // The caller gets no result: a failed assignment is swallowed silently.
+                    // The caller gets no result: a failed assignment is only written to the console.
                     DataServices.AnstellungeService.SetPersonAnstellung(Settings.DatabaseSettings, prsid, anstellungid, von, bis);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Console.Write(ex);
                 }
             }
         }
