@@ -1,7 +1,10 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using personalplaner.business.extensions;
 using personalplaner.business.stamm;
 using personalplaner.gui.plugins.dienstplan.viewmodels;
 using personalplaner.servicemodel.dataaccess;
@@ -27,6 +30,29 @@ namespace personalplaner.tests
                 var call = (IMethodCallMessage)msg;
                 return new ReturnMessage(_value, null, 0, call.LogicalCallContext, call);
             }
+        }
+
+        [Fact]
+        public void SeriesDates_CompareAsYearMonthDayInAnyCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal(20240131, new DateTime(2024, 1, 31).ToInt());
+                Assert.True(new DateTime(2024, 1, 31).ToInt() < new DateTime(2024, 2, 1).ToInt());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void SaldoRounding_CutsToTwoPlacesWithoutLosingACent()
+        {
+            Assert.Equal(0.29, 0.29.Round());
+            Assert.Equal(2.34, 2.349.Round());
         }
 
         [Fact]

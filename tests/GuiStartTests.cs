@@ -53,6 +53,12 @@ namespace personalplaner.tests
             Assert.Equal(new[] { first }, team.Abteilungen);
             Assert.NotSame(first, team.SelectedAbteilung);
             Assert.False(team.SaveCommand.CanExecute(null));
+
+            // A row picked from the grid is edited in place, not added a second time.
+            team.ActiveGridItem = first;
+            first.Name = "Pflege Nord";
+            team.SaveCommand.Execute(null);
+            Assert.Equal(new[] { first }, team.Abteilungen);
         }
     }
 }
