@@ -8,8 +8,8 @@ using Xunit;
 namespace personalplaner.tests
 {
     /// <summary>
-    /// The init wizard (job 3). Its finishing rule (IsEndOfWizard, CanExecuteNext) walks its page
-    /// views (UserControls), and the settings view model (job 17) has Color properties that the
+    /// The start and the init wizard. The wizard's finishing rule (IsEndOfWizard, CanExecuteNext)
+    /// walks its page views (UserControls), and the settings view model has Color properties that the
     /// Mediator's reflection resolves on construction; neither can run under Mono. The team step's
     /// own check of its model can.
     /// </summary>
