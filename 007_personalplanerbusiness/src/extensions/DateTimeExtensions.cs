@@ -31,9 +31,8 @@ namespace personalplaner.business.extensions
         }
 
         /// <summary>
-        /// Builds a yyyyMMdd number from the date written as dd.MM.yyyy, reading fixed positions of a
-        /// dd.MM.yyyy layout. For 31.01.2024 the result is 20240131. The layout does not depend
-        /// on the current culture.
+        /// Builds a yyyyMMdd number from the date written as dd.MM.yyyy, whatever the current
+        /// culture. For 31.01.2024 the result is 20240131.
         /// </summary>
         public static int ToInt(this DateTime value)
         {
