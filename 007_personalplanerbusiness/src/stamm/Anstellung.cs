@@ -11,8 +11,7 @@ namespace personalplaner.business.stamm
 
         protected override string IsPropertyValid(string property)
         {
-            var p = property;
-            switch (p)
+            switch (property)
             {
                 case "Name":
                     if (string.IsNullOrEmpty(this.Name))

@@ -32,35 +32,35 @@ namespace personalplaner.business.stamm
                 }
                 int vStunde;
                 int vMinute;
-                string[] Vons = Von.Split(new Char[] { ':' });
-                if (Vons.Length < 2)
+                string[] vonParts = Von.Split(new Char[] { ':' });
+                if (vonParts.Length < 2)
                 {
                     return 0;
                 }
-                int.TryParse(Vons[0], out vStunde);
-                int.TryParse(Vons[1], out vMinute);
+                int.TryParse(vonParts[0], out vStunde);
+                int.TryParse(vonParts[1], out vMinute);
 
                 int bStunde;
                 int bMinute;
-                string[] Biss = Bis.Split(new Char[] { ':' });
-                if (Biss.Length < 2)
+                string[] bisParts = Bis.Split(new Char[] { ':' });
+                if (bisParts.Length < 2)
                 {
                     return 0;
                 }
-                int.TryParse(Biss[0], out bStunde);
-                int.TryParse(Biss[1], out bMinute);
+                int.TryParse(bisParts[0], out bStunde);
+                int.TryParse(bisParts[1], out bMinute);
 
-                double vece = (double)vStunde + ((double)vMinute / 60);
-                double bece = (double)bStunde + ((double)bMinute / 60);
+                double vonStunden = (double)vStunde + ((double)vMinute / 60);
+                double bisStunden = (double)bStunde + ((double)bMinute / 60);
                 // The absolute difference is taken, so a span crossing midnight is not wrapped.
                 // For example, 22:00 to 06:00 gives 16, not 8. 08:00 to 12:30 gives 4.5.
-                if (vece < bece)
+                if (vonStunden < bisStunden)
                 {
-                    return Math.Round(bece - vece, 2);
+                    return Math.Round(bisStunden - vonStunden, 2);
                 }
                 else
                 {
-                    return Math.Round(vece - bece, 2);
+                    return Math.Round(vonStunden - bisStunden, 2);
                 }
             }
         }

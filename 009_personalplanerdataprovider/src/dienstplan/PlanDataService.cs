@@ -231,10 +231,10 @@ namespace personalplaner.dataprovider.dienstplan
       {
         // First step: reuse the holiday mapper on the plan's own row, only to read its Von, Bis
         // and JahrID.
-        var feirtage = CommonDataService.m_FeiretageData(table);
+        var planRange = CommonDataService.m_FeiretageData(table);
         // Returns null, not an empty sequence, when the plan is unknown or has no holidays.
         // Callers must check for null.
-        if (feirtage == null || feirtage.Count() <= 0)
+        if (planRange == null || planRange.Count() <= 0)
           return null;
 
         // Holidays are ArbeitsTage rows with typ = 2 whose start date falls inside the plan's own
@@ -243,8 +243,8 @@ namespace personalplaner.dataprovider.dienstplan
         var sqlstr2 =
           string.Format(
             "select name = Name, von = Von, bis = Bis, jahrid = JahrID, atid = ATID, tage = Tage from ArbeitsTage where typ = 2 and Von >= '{0}' and Von <= '{1}' and JahrID = {2} order by Von",
-            feirtage.First().Von.ToString("yyyyMMdd"), feirtage.First().Bis.ToString("yyyyMMdd"),
-            feirtage.First().JahrId);
+            planRange.First().Von.ToString("yyyyMMdd"), planRange.First().Bis.ToString("yyyyMMdd"),
+            planRange.First().JahrId);
         var table2 = SimpleQuerry.ExecuteForDataTable(settings, sqlstr2, false);
         if (table2.Rows.Count <= 0)
           return null;
@@ -567,9 +567,7 @@ namespace personalplaner.dataprovider.dienstplan
         qrr.AddParameter("@datum", date, ParameterDirection.Input);
         qrr.AddParameter("@dienstid", dienstId, ParameterDirection.Input);
         // The boolean from Execute is returned unchanged. Its meaning comes from Querry.
-        var b = qrr.Execute(false);
-
-        return b;
+        return qrr.Execute(false);
     }
 
     /// <summary>
@@ -971,7 +969,7 @@ namespace personalplaner.dataprovider.dienstplan
       var grundExists = table.Columns.Contains("grund");
       var stundenExists = table.Columns.Contains("stunden");
       var planidExists = table.Columns.Contains("planid");
-      var abessungidExists = table.Columns.Contains("abteilungid");
+      var abteilungidExists = table.Columns.Contains("abteilungid");
       var prsidExists = table.Columns.Contains("prsid");
 
       foreach (DataRow row in table.Rows)
@@ -984,7 +982,7 @@ namespace personalplaner.dataprovider.dienstplan
           Reason = grundExists ? row.Field<string>("grund") : "",
           Amount = stundenExists ? Convert.ToDouble(row.Field<decimal>("stunden")) : 0,
           PlanId = planidExists ? row.Field<int>("planid") : 0,
-          AbteilungId = abessungidExists ? row.Field<int>("abteilungid") : 0,
+          AbteilungId = abteilungidExists ? row.Field<int>("abteilungid") : 0,
           PrsId = prsidExists ? row.Field<int>("prsid") : 0
         };
     }

@@ -60,10 +60,10 @@ namespace personalplaner.dataprovider.services
         {
             // Only an assignment that covers the current server date counts. Any error, no row or
             // a non-numeric value all give 0.
-            var @string = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and PrsID = " + prsid;
+            var querryString = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and PrsID = " + prsid;
             try
             {
-                DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, @string, false);
+                DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, querryString, false);
                 if (table.Rows.Count > 0)
                 {
                     // Goes through ToString so any numeric column type parses; if several ranges
@@ -105,8 +105,8 @@ namespace personalplaner.dataprovider.services
         public bool GetIsAnstellungUsed(DatabaseSettings settings, int anstellungid)
         {
             // A single reference in any period, past or future, counts as in use.
-            var @string = string.Format(@"select 1 from PersonAnstellung where AnstellungID = {0}", anstellungid);
-            DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, @string, false);
+            var querryString = string.Format(@"select 1 from PersonAnstellung where AnstellungID = {0}", anstellungid);
+            DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, querryString, false);
             if (table.Rows.Count > 0)
             {
                 return true;

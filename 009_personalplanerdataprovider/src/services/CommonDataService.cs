@@ -597,7 +597,7 @@ namespace personalplaner.dataprovider.services
                     Jahr = jahr == true ? row.Field<int>("jahr") : 0,
                     Von = von == true ? row.Field<DateTime>("von") : DateTime.MinValue,
                     Bis = bis == true ? row.Field<DateTime>("bis") : DateTime.MinValue,
-                    Status = status == true ? ((Convert.ToInt32(row.Field<int>("status")) == 1 ? enStatus.Active : enStatus.Inactive)) : enStatus.Inactive
+                    Status = status == true ? ((row.Field<int>("status") == 1 ? enStatus.Active : enStatus.Inactive)) : enStatus.Inactive
                 };
             }
         }

@@ -57,16 +57,16 @@ namespace personalplaner.dataprovider.services
                     // A value outside 0..3 keeps the type Undefined instead of throwing.
                     switch (ptyp)
                     {
-                        case 0:
+                        case (int)enPersonTyp.Alle:
                             personTyp = enPersonTyp.Alle;
                             break;
-                        case 1:
+                        case (int)enPersonTyp.Stammperson:
                             personTyp = enPersonTyp.Stammperson;
                             break;
-                        case 2:
+                        case (int)enPersonTyp.Zusatzperson:
                             personTyp = enPersonTyp.Zusatzperson;
                             break;
-                        case 3:
+                        case (int)enPersonTyp.Inaktiv:
                             personTyp = enPersonTyp.Inaktiv;
                             break;
 

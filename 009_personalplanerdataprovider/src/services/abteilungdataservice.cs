@@ -263,7 +263,6 @@ namespace personalplaner.dataprovider.services
         /// </summary>
         internal static IEnumerable<Abteilung> m_abteilungenData(DataTable table)
         {
-            Abteilung abteilung;
             bool columnabteilungidpresent = table.Columns.Contains("abteilungid");
             bool columnnamepresent = table.Columns.Contains("name");
             bool columneinsatzprotagpresent = table.Columns.Contains("einsatzprotag");
@@ -272,14 +271,14 @@ namespace personalplaner.dataprovider.services
             foreach(DataRow row in table.Rows)
             {
 
-                yield return (abteilung = new Abteilung()
+                yield return new Abteilung()
                 {
                     ID = columnabteilungidpresent ? row.Field<int>("abteilungid") : Int32.MaxValue,
                     AbteilungID = columnabteilungidpresent ? row.Field<int>("abteilungid") : Int32.MaxValue,
                     Name = columnnamepresent ? row.Field<string>("name") : string.Empty,
                     Beschreibung = columnbeschreibungpresent ? row.Field<string>("beschreibung") : string.Empty,
                     EinsaetzeProTag = columneinsatzprotagpresent ? Convert.ToDouble( row.Field<decimal>("einsatzprotag") ) : 0
-                });
+                };
 
             }
 
@@ -290,7 +289,6 @@ namespace personalplaner.dataprovider.services
         /// </summary>
         private static IEnumerable<PersonAbteilung> m_personAbteilungenData(DataTable table)
         {
-            PersonAbteilung abteilung;
             bool columnabteilungidpresent = table.Columns.Contains("abteilungid");
             bool columnnamepresent = table.Columns.Contains("name");
             bool columneinsatzprotagpresent = table.Columns.Contains("einsatzprotag");
@@ -304,7 +302,7 @@ namespace personalplaner.dataprovider.services
             foreach (DataRow row in table.Rows)
             {
 
-                yield return (abteilung = new PersonAbteilung()
+                yield return new PersonAbteilung()
                 {
                     ID = columnabteilungidpresent ? row.Field<int>("abteilungid") : Int32.MaxValue,
                     AbteilungID = columnabteilungidpresent ? row.Field<int>("abteilungid") : Int32.MaxValue,
@@ -316,7 +314,7 @@ namespace personalplaner.dataprovider.services
                     Prozent = columnprozentpresent ? row.Field<int>("prozent") : 0,
                     Status = columnstatuspresent ? row.Field<int>("status") : 0,
                     StatusText = columnstatustextpresent ? row.Field<string>("statustext") : string.Empty
-                });
+                };
 
             }
 

@@ -417,21 +417,21 @@ namespace personalplaner.dataprovider.services
     /// </summary>
     static IEnumerable<Dienst> m_diensteData( DataTable table )
     {
-      bool isvalue;
+      bool hasDienstId;
 
       // The column checks run once per table, not once per row.
-      isvalue = table.Columns.Contains( "dienstid" );
-      bool isvalue1 = table.Columns.Contains( "gerechnet" );
-      bool isvalue2 = table.Columns.Contains( "einsatzprotag" );
-      bool isvalue3 = table.Columns.Contains( "dienstname" );
-      bool isvalue4 = table.Columns.Contains( "kurztext" );
-      bool isvalue5 = table.Columns.Contains( "langtext" );
-      bool isvalue6 = table.Columns.Contains( "abteilungid" );
-      bool isvalue7 = table.Columns.Contains( "abteilungname" );
-      bool isvalue8 = table.Columns.Contains( "typ" );
-      bool isvalue9 = table.Columns.Contains( "rgb" );
-      bool isvalue10 = table.Columns.Contains( "ganzertag" );
-      bool isvalue11 = table.Columns.Contains( "color" );
+      hasDienstId = table.Columns.Contains( "dienstid" );
+      bool hasGerechnet = table.Columns.Contains( "gerechnet" );
+      bool hasEinsatzprotag = table.Columns.Contains( "einsatzprotag" );
+      bool hasDienstname = table.Columns.Contains( "dienstname" );
+      bool hasKurztext = table.Columns.Contains( "kurztext" );
+      bool hasLangtext = table.Columns.Contains( "langtext" );
+      bool hasAbteilungId = table.Columns.Contains( "abteilungid" );
+      bool hasAbteilungname = table.Columns.Contains( "abteilungname" );
+      bool hasTyp = table.Columns.Contains( "typ" );
+      bool hasRgb = table.Columns.Contains( "rgb" );
+      bool hasGanzertag = table.Columns.Contains( "ganzertag" );
+      bool hasColor = table.Columns.Contains( "color" );
 
       foreach ( DataRow row in table.Rows )
       {
@@ -440,20 +440,20 @@ namespace personalplaner.dataprovider.services
         // IsGanzerTag defaults to true.
         yield return new Dienst()
         {
-          ID = isvalue ? row.Field<int>( "dienstid" ) : int.MaxValue,
-          Name = isvalue3 ? row.Field<string>( "dienstname" ) : string.Empty,
-          DienstID = isvalue ? row.Field<int>( "dienstid" ) : 0,
-          IsGerechnet = isvalue1 ? Convert.ToBoolean( row.Field<int>( "gerechnet" ) ) : false,
-          EinsatzProTag = isvalue2 ? row.Field<int>( "einsatzprotag" ) : 1,
-          DienstName = isvalue3 ? row.Field<string>( "dienstname" ) : string.Empty,
-          KurzText = isvalue4 ? row.Field<string>( "kurztext" ) : string.Empty,
-          LangText = isvalue5 ? row.Field<string>( "langtext" ) : string.Empty,
-          AbteilungID = isvalue6 ? row.Field<int>( "abteilungid" ) : 0,
-          AbteilungName = isvalue7 ? row.Field<string>( "abteilungname" ) : string.Empty,
-          Typ = isvalue8 ? row.Field<int>( "typ" ) : 0,
-          RGB = isvalue9 ? row.Field<int>( "rgb" ) : 0,
-          IsGanzerTag = isvalue10 ? Convert.ToBoolean( row.Field<int>( "ganzertag" ) ) : true,
-          ColorString = isvalue11 ? row.Field<string>( "color" ) : null
+          ID = hasDienstId ? row.Field<int>( "dienstid" ) : int.MaxValue,
+          Name = hasDienstname ? row.Field<string>( "dienstname" ) : string.Empty,
+          DienstID = hasDienstId ? row.Field<int>( "dienstid" ) : 0,
+          IsGerechnet = hasGerechnet ? Convert.ToBoolean( row.Field<int>( "gerechnet" ) ) : false,
+          EinsatzProTag = hasEinsatzprotag ? row.Field<int>( "einsatzprotag" ) : 1,
+          DienstName = hasDienstname ? row.Field<string>( "dienstname" ) : string.Empty,
+          KurzText = hasKurztext ? row.Field<string>( "kurztext" ) : string.Empty,
+          LangText = hasLangtext ? row.Field<string>( "langtext" ) : string.Empty,
+          AbteilungID = hasAbteilungId ? row.Field<int>( "abteilungid" ) : 0,
+          AbteilungName = hasAbteilungname ? row.Field<string>( "abteilungname" ) : string.Empty,
+          Typ = hasTyp ? row.Field<int>( "typ" ) : 0,
+          RGB = hasRgb ? row.Field<int>( "rgb" ) : 0,
+          IsGanzerTag = hasGanzertag ? Convert.ToBoolean( row.Field<int>( "ganzertag" ) ) : true,
+          ColorString = hasColor ? row.Field<string>( "color" ) : null
         };
       }
     }
@@ -465,29 +465,29 @@ namespace personalplaner.dataprovider.services
     /// </summary>
     static IEnumerable<DienstZeit> m_dienstZeitData( DataTable table )
     {
-      bool isvalue = table.Columns.Contains( "dienstzeitid" );
-      bool isvalue1 = table.Columns.Contains( "dienstid" );
-      bool isvalue2 = table.Columns.Contains( "von" );
-      bool isvalue3 = table.Columns.Contains( "bis" );
-      bool isvalue4 = table.Columns.Contains( "typ" );
-      bool isvalue5 = table.Columns.Contains( "datumvon" );
-      bool isvalue6 = table.Columns.Contains( "datumbis" );
-      bool isvalue7 = table.Columns.Contains( "abteilungszeit" );
+      bool hasDienstzeitId = table.Columns.Contains( "dienstzeitid" );
+      bool hasDienstId = table.Columns.Contains( "dienstid" );
+      bool hasVon = table.Columns.Contains( "von" );
+      bool hasBis = table.Columns.Contains( "bis" );
+      bool hasTyp = table.Columns.Contains( "typ" );
+      bool hasDatumvon = table.Columns.Contains( "datumvon" );
+      bool hasDatumbis = table.Columns.Contains( "datumbis" );
+      bool hasAbteilungszeit = table.Columns.Contains( "abteilungszeit" );
 
       foreach ( DataRow row in table.Rows )
       {
         yield return new DienstZeit()
         {
-          ID = isvalue ? row.Field<int>( "dienstzeitid" ) : int.MaxValue,
+          ID = hasDienstzeitId ? row.Field<int>( "dienstzeitid" ) : int.MaxValue,
           Name = "DienstZeit",
-          DienstZeitId = isvalue ? row.Field<int>( "dienstzeitid" ) : 0,
-          DienstId = isvalue1 ? row.Field<int>( "dienstid" ) : 0,
-          Von = isvalue2 ? row.Field<string>( "von" ) : string.Empty,
-          Bis = isvalue3 ? row.Field<string>( "bis" ) : string.Empty,
-          ZeitEinheitTyp = isvalue4 ? ( row.Field<string>( "typ" ) == "P" ? enZeiteinheit.Pause : enZeiteinheit.Arbeit ) : enZeiteinheit.Arbeit,
-          DatumVon = isvalue5 ? row.Field<DateTime>( "datumvon" ) : DateTime.MinValue,
-          DatumBis = isvalue6 ? row.Field<DateTime>( "datumbis" ) : DateTime.MaxValue,
-          IsAbteilungsZeit = isvalue7 ? row.Field<int>( "abteilungszeit" ) == 0 ? false : true : false
+          DienstZeitId = hasDienstzeitId ? row.Field<int>( "dienstzeitid" ) : 0,
+          DienstId = hasDienstId ? row.Field<int>( "dienstid" ) : 0,
+          Von = hasVon ? row.Field<string>( "von" ) : string.Empty,
+          Bis = hasBis ? row.Field<string>( "bis" ) : string.Empty,
+          ZeitEinheitTyp = hasTyp ? ( row.Field<string>( "typ" ) == "P" ? enZeiteinheit.Pause : enZeiteinheit.Arbeit ) : enZeiteinheit.Arbeit,
+          DatumVon = hasDatumvon ? row.Field<DateTime>( "datumvon" ) : DateTime.MinValue,
+          DatumBis = hasDatumbis ? row.Field<DateTime>( "datumbis" ) : DateTime.MaxValue,
+          IsAbteilungsZeit = hasAbteilungszeit ? row.Field<int>( "abteilungszeit" ) == 0 ? false : true : false
         };
       }
     }
@@ -498,28 +498,28 @@ namespace personalplaner.dataprovider.services
     /// </summary>
     static IEnumerable<DienstOverviewRow> m_PlanDienstOverviewData( DataTable table )
     {
-      bool isvalue = table.Columns.Contains( "dienstid" );
-      bool isvalue1 = table.Columns.Contains( "dienstname" );
-      bool isvalue2 = table.Columns.Contains( "gerechnet" );
-      bool isvalue3 = table.Columns.Contains( "einsatzprotag" );
-      bool isvalue4 = table.Columns.Contains( "kurztext" );
-      bool isvalue5 = table.Columns.Contains( "langtext" );
-      bool isvalue6 = table.Columns.Contains( "abteilungid" );
-      bool isvalue7 = table.Columns.Contains( "abteilungname" );
+      bool hasDienstId = table.Columns.Contains( "dienstid" );
+      bool hasDienstname = table.Columns.Contains( "dienstname" );
+      bool hasGerechnet = table.Columns.Contains( "gerechnet" );
+      bool hasEinsatzprotag = table.Columns.Contains( "einsatzprotag" );
+      bool hasKurztext = table.Columns.Contains( "kurztext" );
+      bool hasLangtext = table.Columns.Contains( "langtext" );
+      bool hasAbteilungId = table.Columns.Contains( "abteilungid" );
+      bool hasAbteilungname = table.Columns.Contains( "abteilungname" );
 
       foreach ( DataRow row in table.Rows )
       {
         yield return new DienstOverviewRow()
         {
-          ID = isvalue ? row.Field<int>( "dienstid" ) : int.MaxValue,
-          DienstId = isvalue ? row.Field<int>( "dienstid" ) : 0,
-          Name = isvalue1 ? row.Field<string>( "dienstname" ) : string.Empty,
-          IsGerechnet = isvalue2 ? Convert.ToBoolean( row.Field<int>( "gerechnet" ) ) : false,
-          EinsatzProTag = isvalue3 ? row.Field<int>( "einsatzprotag" ) : 0,
-          Kurztext = isvalue4 ? row.Field<string>( "kurztext" ) : string.Empty,
-          Langtext = isvalue5 ? row.Field<string>( "langtext" ) : string.Empty,
-          AbteilungId = isvalue6 ? row.Field<int>( "abteilungid" ) : 0,
-          Abteilung = isvalue7 ? row.Field<string>( "abteilungname" ) : string.Empty
+          ID = hasDienstId ? row.Field<int>( "dienstid" ) : int.MaxValue,
+          DienstId = hasDienstId ? row.Field<int>( "dienstid" ) : 0,
+          Name = hasDienstname ? row.Field<string>( "dienstname" ) : string.Empty,
+          IsGerechnet = hasGerechnet ? Convert.ToBoolean( row.Field<int>( "gerechnet" ) ) : false,
+          EinsatzProTag = hasEinsatzprotag ? row.Field<int>( "einsatzprotag" ) : 0,
+          Kurztext = hasKurztext ? row.Field<string>( "kurztext" ) : string.Empty,
+          Langtext = hasLangtext ? row.Field<string>( "langtext" ) : string.Empty,
+          AbteilungId = hasAbteilungId ? row.Field<int>( "abteilungid" ) : 0,
+          Abteilung = hasAbteilungname ? row.Field<string>( "abteilungname" ) : string.Empty
         };
       }
     }
