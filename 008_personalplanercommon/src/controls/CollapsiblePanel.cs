@@ -79,9 +79,9 @@ namespace personalplaner.common.controls
       {
         // LoadContent builds a new tree for each container, so no two items share template
         // content. The item becomes the DataContext so template bindings resolve against it.
-        DependencyObject button = this.ItemTemplate.LoadContent();
+        DependencyObject content = this.ItemTemplate.LoadContent();
         ci.DataContext = item;
-        ci.Content = button;
+        ci.Content = content;
       }
       else
       {

@@ -35,13 +35,13 @@ namespace personalplaner.common.controls {
         /// reusing an Image already held in Icon. Other values pass through unchanged.
         /// </summary>
         static object OnCoerce_Icon(DependencyObject o, object value) {
-            Uri fullpath;
-            if ((value is String) && (Uri.TryCreate(value as String, UriKind.RelativeOrAbsolute, out fullpath))) {
-                BitmapImage resources = new BitmapImage(fullpath);
-                if (resources != null) {
+            Uri uri;
+            if ((value is String) && (Uri.TryCreate(value as String, UriKind.RelativeOrAbsolute, out uri))) {
+                BitmapImage bitmap = new BitmapImage(uri);
+                if (bitmap != null) {
                     System.Windows.Controls.Image result = (o as MenuButton).Icon as System.Windows.Controls.Image;
                     if (result == null) result = new System.Windows.Controls.Image();
-                    result.Source = resources;
+                    result.Source = bitmap;
                     result.Stretch = System.Windows.Media.Stretch.None;
                     result.SnapsToDevicePixels = true;
                     return result;

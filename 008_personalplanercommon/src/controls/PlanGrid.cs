@@ -504,10 +504,10 @@ namespace personalplaner.common.controls
             // copy. Items later added to or removed from a source row do not appear until
             // Collection is set again.
             var blatt = new ObservableCollection<IList<PlanItem>>();
-            foreach (IDienstPlanRow rows in Collection)
+            foreach (IDienstPlanRow row in Collection)
             {
 
-                blatt.Add(new ObservableCollection<PlanItem>(rows));
+                blatt.Add(new ObservableCollection<PlanItem>(row));
             }
             DiensteGrid.ItemsSource = blatt;
             // "0,0" gives at least two digits with group separators. 5 ms prints 05, and 1234 ms
@@ -537,10 +537,10 @@ namespace personalplaner.common.controls
                 }
                 return;
             }
-            var dgrid = PersonenGrid as ListView;
-            if (dgrid != null)
+            var listView = PersonenGrid as ListView;
+            if (listView != null)
             {
-                var view = dgrid.View as GridView;
+                var view = listView.View as GridView;
                 if (view != null)
                 {
                     // NaN lets the GridViewColumn size itself to its content again.
@@ -568,9 +568,9 @@ namespace personalplaner.common.controls
                 return;
             }
             var blatt = new ObservableCollection<IList<DienstOverviewItem>>();
-            foreach (var rows in PlanDienstOverview)
+            foreach (var row in PlanDienstOverview)
             {
-                blatt.Add(new ObservableCollection<DienstOverviewItem>(rows));
+                blatt.Add(new ObservableCollection<DienstOverviewItem>(row));
             }
             // Columns are rebuilt from scratch so repeated calls do not stack them.
             PlanDienstGrid.Columns.Clear();

@@ -49,13 +49,13 @@ namespace personalplaner.common.controls
     private void OnSystemWindowCommandExecute(object sender, ExecutedRoutedEventArgs e)
     {
       if (e.Command == SystemCommands.CloseWindowCommand)
-        SystemCommands.CloseWindow((Window) this);
+        SystemCommands.CloseWindow(this);
       if (e.Command == SystemCommands.MaximizeWindowCommand)
-        SystemCommands.MaximizeWindow((Window) this);
+        SystemCommands.MaximizeWindow(this);
       if (e.Command == SystemCommands.RestoreWindowCommand)
-        SystemCommands.RestoreWindow((Window) this);
+        SystemCommands.RestoreWindow(this);
       if (e.Command == SystemCommands.MinimizeWindowCommand)
-        SystemCommands.MinimizeWindow((Window) this);     
+        SystemCommands.MinimizeWindow(this);     
     }
   }
 }

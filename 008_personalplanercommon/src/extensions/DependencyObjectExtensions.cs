@@ -48,7 +48,7 @@ namespace personalplaner.common.extensions {
                     // Logical children may be non-dependency objects such as strings; those are
                     // skipped.
                     var childDepObject = child as DependencyObject;
-                    if (childDepObject != null) yield return (DependencyObject)child;
+                    if (childDepObject != null) yield return childDepObject;
                 }
             }
             else {

@@ -68,10 +68,8 @@ namespace personalplaner.common.utilities
 
             sysicon = System.Drawing.Icon.ExtractAssociatedIcon(name);
 
-            BitmapSource bsource = Imaging.CreateBitmapSourceFromHIcon(
+            return Imaging.CreateBitmapSourceFromHIcon(
                 sysicon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-
-            return bsource;
         }
     }
 }

@@ -71,7 +71,7 @@ namespace personalplaner.servicemodel.common {
                 }
                 catch (Exception) {
                 }
-                // Any exception maps to Failed, and nothing is logged.
+                // Any exception maps to CantCompare, and nothing is logged.
                 return enVersionCompare.CantCompare;
             }
         }

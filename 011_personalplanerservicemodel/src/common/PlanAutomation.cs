@@ -55,33 +55,33 @@ namespace personalplaner.servicemodel.common
             int year = plan.Bis.Year;
             Random r = new Random();
             int i = 0;
-            foreach (int abt1 in abteilungen)
+            foreach (int abteilungId in abteilungen)
             {
                 //initialisieren der Dienste
-                InitializeDienste(abt1, plan.SchemaId);
-                foreach (int key in dienste.Keys)
+                InitializeDienste(abteilungId, plan.SchemaId);
+                foreach (int dienstId in dienste.Keys)
                 {
                     for (i = 1; i <= max_tag; i++)
                     {
                         DateTime currentday = new DateTime(year, monat, i);
                         //prüfen, ob für diese Abteilung, für diesen Tag der Dienst
                         //genürgen oft (EinsatzProtag Spalte) im Plan vorhanden ist
-                        int anzeins = DataServices.PlanService.GetDienstCountInPlanPerDay(this.Settings.DatabaseSettings, key, plan.PlanId, abt1, currentday);
+                        int anzeins = DataServices.PlanService.GetDienstCountInPlanPerDay(this.Settings.DatabaseSettings, dienstId, plan.PlanId, abteilungId, currentday);
                         //nur wenn die anzahl unter dem eingestellten limit
                         //ist muss ein einsatz geplant werden
-                        if (anzeins < dienste[key])
+                        if (anzeins < dienste[dienstId])
                         {
                             //die Abteilung hat für den Dienst nicht genügend
                             //eintrage
                             //nun muss die liste mit den Personen befüllt sein
-                            InitializePersonen(abt1, plan.PlanId, currentday);
+                            InitializePersonen(abteilungId, plan.PlanId, currentday);
                             // With no free persons the day is skipped and the shortfall stays.
                             if (personen.Count > 0)
                             {
                                 //nun kann der einsatz geplant werden solange
                                 //bis der eigestellte Wert der EinsatzProTag 
                                 //erreicht
-                                while (anzeins < dienste[key])
+                                while (anzeins < dienste[dienstId])
                                 {
                                     // Next's upper bound is exclusive, so pos is always a valid
                                     // index into personen.
@@ -90,10 +90,10 @@ namespace personalplaner.servicemodel.common
                                     {
                                         // Checks that the chosen person has no duty yet on this
                                         // day in this department.
-                                        if (DataServices.PlanService.GetDienstCountInPlanPerDay(this.Settings.DatabaseSettings, plan.PlanId, abt1, currentday, personen[pos]) < 1)
+                                        if (DataServices.PlanService.GetDienstCountInPlanPerDay(this.Settings.DatabaseSettings, plan.PlanId, abteilungId, currentday, personen[pos]) < 1)
                                         {
                                             //die eingröße kann sie auf aktiv gestellt werden
-                                            DataServices.PlanService.SaveDienstInPlan(this.Settings.DatabaseSettings, plan.PlanId, personen[pos], abt1, currentday, key);
+                                            DataServices.PlanService.SaveDienstInPlan(this.Settings.DatabaseSettings, plan.PlanId, personen[pos], abteilungId, currentday, dienstId);
                                             anzeins++;
                                             // Taken persons leave the pool, so nobody gets two
                                             // duties from the same fill. If every remaining
@@ -106,7 +106,7 @@ namespace personalplaner.servicemodel.common
                                     {
                                         //es sind keine personen mehr vorhanden und
                                         //es wird mit dem nächsten Tag weitergemacht
-                                        anzeins = dienste[key];
+                                        anzeins = dienste[dienstId];
                                     }
                                 }
                             }

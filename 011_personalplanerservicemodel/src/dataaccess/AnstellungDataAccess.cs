@@ -176,9 +176,9 @@ namespace personalplaner.servicemodel.dataaccess
         /// <summary>
         /// Löschen einer Anstellung
         /// </summary>
-        /// <param name="anstellung">Anstellung</param>
+        /// <param name="anstellungid">Anstellung</param>
         /// <returns>Erfolg</returns>
-        public bool DeleteAnstellung(int anstellung)
+        public bool DeleteAnstellung(int anstellungid)
         {
             using (new WaitCursor())
             {
@@ -186,7 +186,7 @@ namespace personalplaner.servicemodel.dataaccess
                 {
                     // The parameter is the employment type id, not an object; exceptions become
                     // false.
-                    return DataServices.AnstellungeService.DeleteAnstellung(Settings.DatabaseSettings, anstellung);
+                    return DataServices.AnstellungeService.DeleteAnstellung(Settings.DatabaseSettings, anstellungid);
                 }
                 catch (Exception)
                 {

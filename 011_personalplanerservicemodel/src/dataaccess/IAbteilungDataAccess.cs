@@ -22,7 +22,7 @@ namespace personalplaner.servicemodel.dataaccess
 		/// <summary>
 		/// The parameter is the department name to look up.
 		/// </summary>
-		int GetAbteilungId(string p);
+		int GetAbteilungId(string abteilung);
 		/// <summary>
 		/// prozent is the share assigned to the department for the period from von to bis.
 		/// </summary>

@@ -22,6 +22,6 @@ namespace personalplaner.servicemodel.dataaccess
 		void SetPersonAnstellung(int prsid, int anstellungid, DateTime von, DateTime bis);
 		bool UpdateAnstellung(Anstellung anstellung);
 		
-        bool DeleteAnstellung(int anstellung);
+        bool DeleteAnstellung(int anstellungid);
 	}
 }

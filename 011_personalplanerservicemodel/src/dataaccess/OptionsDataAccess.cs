@@ -142,7 +142,7 @@ namespace personalplaner.servicemodel.dataaccess
         {
           try
           {
-            return (int)DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Program, 4) == 1;
+            return (int)DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Program, (int)enMainOptions.NameDisplayShowPersonId) == 1;
           }
           catch (Exception exc)
           {
@@ -157,7 +157,7 @@ namespace personalplaner.servicemodel.dataaccess
         {
           try
           {
-            DataServices.OptionsService.SaveData(Settings.DatabaseSettings, enOptions.Program, 4, value ? 1 : 0, "");
+            DataServices.OptionsService.SaveData(Settings.DatabaseSettings, enOptions.Program, (int)enMainOptions.NameDisplayShowPersonId, value ? 1 : 0, "");
           }
           catch (Exception exc)
           {
@@ -178,7 +178,7 @@ namespace personalplaner.servicemodel.dataaccess
             // The stored number is cast straight to the enum without a range check, so an unknown
             // value comes back as an undefined enNameDisplay rather than the NachFirst fallback,
             // which applies only when reading throws.
-            int nameDisplay = (int)DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Program, 5);
+            int nameDisplay = (int)DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Program, (int)enMainOptions.NameDisplay);
             return (enNameDisplay)nameDisplay;
           }
           catch (Exception exc)
@@ -196,7 +196,7 @@ namespace personalplaner.servicemodel.dataaccess
           {
             // Stored as the enum's underlying int, so reordering or renumbering enNameDisplay
             // changes how existing saved values are read.
-            DataServices.OptionsService.SaveData(Settings.DatabaseSettings, enOptions.Program, 5, (int)value, "");
+            DataServices.OptionsService.SaveData(Settings.DatabaseSettings, enOptions.Program, (int)enMainOptions.NameDisplay, (int)value, "");
           }
           catch (Exception exc)
           {
@@ -436,8 +436,7 @@ namespace personalplaner.servicemodel.dataaccess
           {
             // The Ferien groups use index 0, unlike the flag groups, which start at 1. A failed
             // read returns 0.0, which callers cannot distinguish from a stored zero.
-            double workPerDay = DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Ferien, 0);
-            return workPerDay;
+            return DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.Ferien, 0);
           }
           catch (Exception exc)
           {
@@ -474,8 +473,7 @@ namespace personalplaner.servicemodel.dataaccess
           {
             // Stored under enOptions.FerienDays even though the value is read as work time per
             // week; the group and index must match the setter below.
-            double workPerWeek = DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.FerienDays, 0);
-            return workPerWeek;
+            return DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.FerienDays, 0);
           }
           catch (Exception exc)
           {
@@ -513,8 +511,7 @@ namespace personalplaner.servicemodel.dataaccess
           {
             // Holiday entitlement per year in days, kept in its own group enOptions.FerienHolydays
             // at index 0.
-            double holydaysYear = DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.FerienHolydays, 0);
-            return holydaysYear;
+            return DataServices.OptionsService.NumberValue(Settings.DatabaseSettings, enOptions.FerienHolydays, 0);
           }
           catch (Exception exc)
           {
@@ -1003,8 +1000,7 @@ namespace personalplaner.servicemodel.dataaccess
         {
           try
           {
-            string style = DataServices.OptionsService.StringValue(Settings.DatabaseSettings, enOptions.Style, 1);
-            return style;
+            return DataServices.OptionsService.StringValue(Settings.DatabaseSettings, enOptions.Style, 1);
           }
           catch (Exception exc)
           {
