@@ -115,9 +115,9 @@ namespace personalplaner.gui.stamm.viewmodels {
         return;
       }
 
-      var tmp = SelectedAbteilungNichtZugeteilt;
-      AbteilungenZugeteilt.Add(tmp);
-      AbteilungenNichtZugeteilt.Remove(tmp);
+      var abteilung = SelectedAbteilungNichtZugeteilt;
+      AbteilungenZugeteilt.Add(abteilung);
+      AbteilungenNichtZugeteilt.Remove(abteilung);
     }
     #endregion addToListCommand
 
@@ -136,9 +136,9 @@ namespace personalplaner.gui.stamm.viewmodels {
         return;
       }
 
-      var tmp = SelectedAbteilungZugeteilt;
-      this.AbteilungenZugeteilt.Remove(tmp);
-      this.AbteilungenNichtZugeteilt.Add(tmp);
+      var abteilung = SelectedAbteilungZugeteilt;
+      this.AbteilungenZugeteilt.Remove(abteilung);
+      this.AbteilungenNichtZugeteilt.Add(abteilung);
     }
     #endregion removeFromListCommand
 

@@ -256,9 +256,9 @@ namespace personalplaner.gui.stamm.viewmodels
                 {
                     var ad = GetService<IAbteilungDataAccess>();
                     // Loaded once, on first read. A null result becomes an empty collection.
-                    var ables = ad.GetAbteilungen(0, false);
-                    _abteilungen = ables != null
-                                       ? new ObservableCollection<Abteilung>(ables)
+                    var abteilungen = ad.GetAbteilungen(0, false);
+                    _abteilungen = abteilungen != null
+                                       ? new ObservableCollection<Abteilung>(abteilungen)
                                        : new ObservableCollection<Abteilung>();
                 }
                 return _abteilungen;

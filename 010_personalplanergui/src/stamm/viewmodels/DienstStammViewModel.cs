@@ -39,8 +39,8 @@ namespace personalplaner.gui.stamm.viewmodels
         {
             // The main window shows a wait indicator while this view loads; it is cleared once the
             // view has finished loading.
-            var hide = GetService<IMainWindowDisplayContainer>();
-            hide.IsWaitVisible = false;
+            var container = GetService<IMainWindowDisplayContainer>();
+            container.IsWaitVisible = false;
         }
 
         #region Icommand properties

@@ -33,8 +33,8 @@ namespace personalplaner.gui.stamm.viewmodels
 
         public override void Loaded()
         {
-            var hide = GetService<IMainWindowDisplayContainer>();
-            hide.IsWaitVisible = false;
+            var container = GetService<IMainWindowDisplayContainer>();
+            container.IsWaitVisible = false;
         }
 
         #endregion

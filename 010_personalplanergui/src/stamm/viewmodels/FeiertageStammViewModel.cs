@@ -149,9 +149,8 @@ namespace personalplaner.gui.stamm.viewmodels
         {
             var commonDataAccess = GetService<ICommonDataAccess>();
 
-            var res = commonDataAccess.DelFeiertag(SelectedFeiertag.AtId);
             // On failure the entry stays in the list and stays selected.
-            if (!res)
+            if (!commonDataAccess.DelFeiertag(SelectedFeiertag.AtId))
             {
                 MessageBox.Show(Resources.ErrorWhileDeletingFeiertag, Properties.Resources.Error, MessageBoxButton.OK,
                             MessageBoxImage.Error);

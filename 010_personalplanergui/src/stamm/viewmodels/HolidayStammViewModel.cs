@@ -67,7 +67,7 @@ namespace personalplaner.gui.stamm.viewmodels
                 Holidays.Clear();
                 // A null result leaves the list empty rather than replacing it.
                 if (holidays == null) return;
-                foreach (var survey in holidays) Holidays.Add(survey);
+                foreach (var holiday in holidays) Holidays.Add(holiday);
             }
         }
 

@@ -117,13 +117,13 @@ namespace personalplaner.gui.stamm.viewmodels {
       }
 
       var settingsAccess = GetService<IOptionsDataAccess>();
-      var newPrsId = settingsAccess.ShowPrsId;
+      var showPrsId = settingsAccess.ShowPrsId;
       var newNameDisplay = settingsAccess.NameDisplayOption;
 
       // Copies the current display options onto every loaded person, so the grid rows follow the
       // new settings without reloading the list.
       foreach (var person in Personen) {
-        person.ShowPrsId = newPrsId;
+        person.ShowPrsId = showPrsId;
         person.NameDisplay = newNameDisplay;
       }
     }

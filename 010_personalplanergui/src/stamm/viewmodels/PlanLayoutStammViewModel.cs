@@ -103,7 +103,7 @@ namespace personalplaner.gui.stamm.viewmodels
             ActiveListItem = null;
         }
 
-        internal void ModeItemTo(PlanSchemaItem data, int index)
+        internal void MoveItemTo(PlanSchemaItem data, int index)
         {
             if (index < 0) return;
             if (data == null || data.RowType == enPlanRowType.Abteilung) return;

@@ -59,7 +59,7 @@ namespace personalplaner.gui.stamm.views
             {
                 return;
             }
-            model.ModeItemTo(item, index);
+            model.MoveItemTo(item, index);
         }
 
         private static object GetDataFromListBox(ListBox source, Point point)

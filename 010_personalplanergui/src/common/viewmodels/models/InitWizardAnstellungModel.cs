@@ -24,10 +24,10 @@ namespace personalplaner.gui.common.viewmodels.models
 
       public InitWizardAnstellungModel()
       {
-         SetNewAbteilung();
+         SetNewAnstellung();
       }
 
-      private void SetNewAbteilung()
+      private void SetNewAnstellung()
       {
          // Defaults for a new entry: EinsatzProTag 1 and Prioritaet 0.
          SelectedAnstellung = new Anstellung { EinsatzProTag = 1, Prioritaet = 0 };
@@ -53,7 +53,7 @@ namespace personalplaner.gui.common.viewmodels.models
          if (!Anstellungen.Contains(SelectedAnstellung))
             Anstellungen.Add(SelectedAnstellung);
          ActiveGridItem = null;
-         SetNewAbteilung();
+         SetNewAnstellung();
       }
 
       public ICommand NewCommand
@@ -71,7 +71,7 @@ namespace personalplaner.gui.common.viewmodels.models
       private void OnNew(Object parameter)
       {
          ActiveGridItem = null;
-         SetNewAbteilung();
+         SetNewAnstellung();
       }
 
       public ICommand DeleteCommand
@@ -92,7 +92,7 @@ namespace personalplaner.gui.common.viewmodels.models
          // ActiveGridItem setter copies it across.
          Anstellungen.Remove(SelectedAnstellung);
          ActiveGridItem = null;
-         SetNewAbteilung();
+         SetNewAnstellung();
       }
 
       public IList<Anstellung> Anstellungen
@@ -118,7 +118,7 @@ namespace personalplaner.gui.common.viewmodels.models
             _activegriditem = value;
             RaisePropertyChanged("ActiveGridItem");
             // Selecting a grid row makes it the edited item. Setting it to null leaves nothing
-            // selected until SetNewAbteilung runs.
+            // selected until SetNewAnstellung runs.
             SelectedAnstellung = value;
          }
       }

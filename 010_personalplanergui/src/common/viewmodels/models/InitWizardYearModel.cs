@@ -75,9 +75,7 @@ namespace personalplaner.gui.common.viewmodels.models
                 }
 
                 // The first day of the selected year. For example, 2030 gives 1 January 2030.
-                var von = new DateTime(SelectedYear, 1, 1);
-
-                return von;
+                return new DateTime(SelectedYear, 1, 1);
             }
         }
 
@@ -94,9 +92,7 @@ namespace personalplaner.gui.common.viewmodels.models
                 }
 
                 // The last day of the selected year. For example, 2030 gives 31 December 2030.
-                var bis = new DateTime(SelectedYear, 12, 31);
-
-                return bis;
+                return new DateTime(SelectedYear, 12, 31);
             }
         }
     }

@@ -13,8 +13,7 @@ namespace personalplaner.gui.mainview.viewmodels.factories
     {
         public object CreateViewModel(DependencyObject sender)
         {
-            ViewControlerViewModel viewmodel = new ViewControlerViewModel(sender);
-            return viewmodel;
+            return new ViewControlerViewModel(sender);
         }
     }
 }

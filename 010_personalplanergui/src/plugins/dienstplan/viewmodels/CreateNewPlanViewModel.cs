@@ -88,24 +88,24 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
             }
 
             // The last argument is the inverse of IsSpecificSchema.
-            var prdid = dataAccess.CreateNewPlan(Name, SelectedMonth.AtId, SelectedLayout.SchemaID, !IsSpecificSchema);
+            var planId = dataAccess.CreateNewPlan(Name, SelectedMonth.AtId, SelectedLayout.SchemaID, !IsSpecificSchema);
             // An id of zero or less means creation failed. Nothing further is done and the dialog
             // stays open.
-            if (prdid <= 0)
+            if (planId <= 0)
             {
                 MessageBox.Show(Resources.ErrorOnCreatePlan, Resources.Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 return false;
             }
 
             // Runs only for a plan that was created successfully, using its new id.
-            dataAccess.InitializeDienstSerie(prdid);
+            dataAccess.InitializeDienstSerie(planId);
 
             //select new item
             IMainWindowDisplayContainer container = GetService<IMainWindowDisplayContainer>();
             container.SelectItem(enDisplayItemType.MainPlanView, false);
 
             // Other view models subscribed to "NewPlanAdded" receive the new plan id.
-            Mediator.NotifyColleagues("NewPlanAdded", prdid);
+            Mediator.NotifyColleagues("NewPlanAdded", planId);
 
             return true;
         }

@@ -184,7 +184,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
     {
       get
       {
-        return _cellClickedCommand ?? (_cellClickedCommand = new RelayCommand<PlanItem>(OnCellClicked, CanEcecuteCellClick));
+        return _cellClickedCommand ?? (_cellClickedCommand = new RelayCommand<PlanItem>(OnCellClicked, CanExecuteCellClick));
       }
     }
 
@@ -316,8 +316,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
         // department headers, positive for employees.
         if (header.PrsId < 0)
         {
-            var emptyRow = new EmptyRow { Name = header.Name };
-            dienstPlanRow = emptyRow;
+            dienstPlanRow = new EmptyRow { Name = header.Name };
         }
         else if (header.PrsId == 0)
         {
@@ -331,8 +330,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
             dienstPlanCollection.Add(dayHeaderRow);
           }
 
-          var abteilungRow = new AbteilungRow { Name = header.Name, ID = header.PrsId };
-          dienstPlanRow = abteilungRow;
+          dienstPlanRow = new AbteilungRow { Name = header.Name, ID = header.PrsId };
         }
         else
         {
@@ -437,16 +435,16 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
       var dienstAccessManager = GetService<IDiensteDataAccess>();
       var schemaId = planaccessmanager.GetSchemaId(planId);
-      var items1 = dienstAccessManager.GetPlanDienstOverview(schemaId);
+      var overviewRows = dienstAccessManager.GetPlanDienstOverview(schemaId);
 
       // Without overview data the method returns before Collection is assigned, so the grid keeps
       // showing the previous plan.
-      if (items1 == null)
+      if (overviewRows == null)
       {
         return;
       }
 
-      var itemcollection = new ObservableCollection<DienstOverviewRow>(items1);
+      var itemcollection = new ObservableCollection<DienstOverviewRow>(overviewRows);
       foreach (var dienstOverviewItem in itemcollection)
       {
         dienstOverviewItem.HeaderColor = Colors.Gainsboro;
@@ -510,9 +508,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
       // Matches on exact DateTime equality with the start date only, so a time component or a
       // multi-day holiday's later days do not count.
-      var fd = from a in Feiertage where a.Von == dateTime select a;
-
-      return fd.Any();
+      return (from a in Feiertage where a.Von == dateTime select a).Any();
     }
     #endregion
 
@@ -779,7 +775,7 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
       colRow.Haben = saldo.Haben;
       colRow.Anpassung = saldo.Anpassung;
     }
-    private Boolean CanEcecuteCellClick(PlanItem parameter)
+    private Boolean CanExecuteCellClick(PlanItem parameter)
     {
       if (parameter == null)
       {

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using personalplaner.common.mvvm;
 using personalplaner.common.mvvm.commands;
 using personalplaner.business;
+using personalplaner.business.enums;
 using personalplaner.business.dienstplan;
 using personalplaner.business.dienstplan.plancollection;
 using personalplaner.gui.plugins.dienstplan.views;
@@ -402,13 +403,13 @@ namespace personalplaner.gui.plugins.dienstplan.viewmodels
 
             if (person != null)
             {
-              switch (idx)
+              switch ((enNameDisplay)idx)
               {
-                case 0: item.Name = string.Format("{0} {1}", person.Vorname, person.Nachname); break;
-                case 1: item.Name = string.Format("{0} {1}", person.Nachname, person.Vorname); break;
+                case enNameDisplay.VornameName: item.Name = string.Format("{0} {1}", person.Vorname, person.Nachname); break;
+                case enNameDisplay.NameVorname: item.Name = string.Format("{0} {1}", person.Nachname, person.Vorname); break;
                 // Substring(0, 1) throws when Vorname is empty or null.
-                case 2: item.Name = string.Format("{0} {1}.", person.Nachname, person.Vorname.Substring(0, 1)); break;
-                case 3: item.Name = person.Nachname; break;
+                case enNameDisplay.NameV: item.Name = string.Format("{0} {1}.", person.Nachname, person.Vorname.Substring(0, 1)); break;
+                case enNameDisplay.Name: item.Name = person.Nachname; break;
                 default: break;
               }
             }

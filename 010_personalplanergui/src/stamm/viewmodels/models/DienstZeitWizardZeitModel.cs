@@ -236,14 +236,14 @@ namespace personalplaner.gui.stamm.viewmodels.models
                 Int32.TryParse(strBis[0], out intBisH);
                 Int32.TryParse(strBis[1], out intBisM);
 
-                Double dblVal = intVonH + (intVonM / 60.00);
+                Double dblVon = intVonH + (intVonM / 60.00);
                 Double dblBis = intBisH + (intBisM / 60.00);
 
                 // Immer die grössere Arbeitszeit.
-                if (dblVal < dblBis)
-                    Zeit = Math.Round(dblBis - dblVal, 2);
+                if (dblVon < dblBis)
+                    Zeit = Math.Round(dblBis - dblVon, 2);
                 else
-                    Zeit = Math.Round(dblVal - dblBis, 2);
+                    Zeit = Math.Round(dblVon - dblBis, 2);
             }
             catch (Exception ex)
             {
