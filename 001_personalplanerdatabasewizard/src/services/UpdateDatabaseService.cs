@@ -75,28 +75,28 @@ namespace personalplaner.databasewizard.services
     {
       for (int i = 0; i < SqlFileNames.Count; i++)
       {
-        bool del = true;
+        bool keep = true;
         try
         {
           // An exact string match counts as already applied without parsing.
           if (SqlFileVersions[SqlFileNames[i]].CompareTo(DBVersion) == 0)
           {
-            del = false;
+            keep = false;
           }
-          if (del)
+          if (keep)
           {
             Version dbversion = new Version(DBVersion);
             Version fileversion = new Version(SqlFileVersions[SqlFileNames[i]]);
             if (dbversion >= fileversion)
             {
-              del = false;
+              keep = false;
             }
           }
         }
         catch {
           
         }
-        if (!del)
+        if (!keep)
         {
           SqlFileVersions.Remove(SqlFileNames[i]);
           SqlFileNames.RemoveAt(i);

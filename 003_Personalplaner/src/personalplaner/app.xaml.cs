@@ -28,8 +28,8 @@ namespace personalplaner
 		{
 			// Applied before any window exists, so the login dialog and wizard are themed; the
 			// saved style may replace it below.
-			IApplicationStyleService applicationSytleService = ServiceLocator.GetGlobalService<IApplicationStyleService, ApplicationStyleService>();
-			applicationSytleService.SelectStyle("Dark");
+			IApplicationStyleService applicationStyleService = ServiceLocator.GetGlobalService<IApplicationStyleService, ApplicationStyleService>();
+			applicationStyleService.SelectStyle("Dark");
 
             ServiceLocator.RegisterGlobalService<IErrorLoger>(new ErrorLoger());
             ServiceLocator.RegisterGlobalService<IMessageBoxService>(new MessageBoxService());
@@ -153,7 +153,7 @@ namespace personalplaner
                     // An empty saved style keeps the "Dark" style chosen at startup.
                     if (!String.IsNullOrEmpty(style))
                     {
-                        applicationSytleService.SelectStyle(style);
+                        applicationStyleService.SelectStyle(style);
                     }
 
                     // Only showing the main window is guarded; errors in earlier steps are not

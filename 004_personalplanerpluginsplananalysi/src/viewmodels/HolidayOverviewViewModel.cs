@@ -172,20 +172,20 @@ namespace personalplaner.plugins.plananalysis.viewmodels
          SaturdayColor = optionsDataAccess.SaturdayColor;
          SundayColor = optionsDataAccess.SundayColor;
 
-         var plan = commonDataAccess.GetPlanedMonths(SelectedYear.JahrId);
+         var plannedMonths = commonDataAccess.GetPlanedMonths(SelectedYear.JahrId);
 
          // Rows are cleared before the null check, so a year without planned months shows an empty
          // grid and disables printing.
          Collection.Clear();
 
-         if (plan == null)
+         if (plannedMonths == null)
          {
             RaisePropertyChanged("Collection");
             RaisePropertyChanged("IsYearPlaned");
             return;
          }
 
-         foreach (var item in plan)
+         foreach (var item in plannedMonths)
          {
             var row = new SimpleRow
             {
@@ -259,8 +259,7 @@ namespace personalplaner.plugins.plananalysis.viewmodels
       {
          foreach (var item in items)
          {
-            var color = item.Color;
-            if (color.HasValue)
+            if (item.Color.HasValue)
             {
                // Cells whose colour is set and not empty are left unchanged.
                if (!item.Color.Value.IsEmptyColor())
@@ -289,8 +288,7 @@ namespace personalplaner.plugins.plananalysis.viewmodels
 
          // Matches by exact DateTime equality, so a holiday stored with a time of day does not
          // match the cell date.
-         var items = Feiertage.Where(a => a.Von == dateTime);
-         return items.Count() > 0;
+         return Feiertage.Where(a => a.Von == dateTime).Count() > 0;
       }
       #endregion
    }
