@@ -157,7 +157,7 @@ namespace Personalplaner
             // high.
             if (grpDienst.Height > 60)
             {
-                listDienste.Height = (int)(grpDienst.Height - 40);
+                listDienste.Height = grpDienst.Height - 40;
             }
         }
 

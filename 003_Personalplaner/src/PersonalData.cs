@@ -51,10 +51,10 @@ namespace Personalplaner
 
                      // Savelt die Infos in die Datenbank und gibt die ID zurück
                      // Wird für die Abteilung untenstehend benötigt
-                     DataView prsID = q.ExecuteForDataView();
+                     DataView result = q.ExecuteForDataView();
                      // The procedure's first column of the first row is read as the new person's
                      // ID; an empty result makes this throw before any department is linked.
-                     int ID = int.Parse(prsID[0].Row[0].ToString());
+                     int ID = int.Parse(result[0].Row[0].ToString());
 
                      // Abteilungen mit der ID verknüpfen
                      foreach (SimplePersonAbteilung item in this.Abteilungen)

@@ -13,11 +13,11 @@ namespace Personalplaner
         }
 
 
-        public static void SetFerienZeit(string conString, int prsID, string zeitVon, string zeitBis)
+        public static void SetFerienZeit(string procedureName, int prsID, string zeitVon, string zeitBis)
         {
             Querry q = new Querry();
             // The first argument is used as the stored procedure name, not as a connection string.
-            q.SetSTPName(conString);
+            q.SetSTPName(procedureName);
             q.AddParameter("@prsid", prsID);
             q.AddParameter("@von", DateChange(zeitVon));
             q.AddParameter("@bis", DateChange(zeitBis));

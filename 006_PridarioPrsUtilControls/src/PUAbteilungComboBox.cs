@@ -167,11 +167,11 @@ namespace Pridario.PrsUtil.Controls
         /// Selects the first row whose id equals the argument; rows with an empty id are skipped,
         /// and if none match, the selection stays as it was.
         /// </summary>
-        public void SetIndexAt(int prsid)
+        public void SetIndexAt(int abteilungid)
         {
             for (int i = 0; i < m_abteilungen.Count; ++i)
             {
-                if (m_abteilungen[i].Row["abteilungid"].ToString() != string.Empty && int.Parse(m_abteilungen[i].Row["abteilungid"].ToString()) == prsid)
+                if (m_abteilungen[i].Row["abteilungid"].ToString() != string.Empty && int.Parse(m_abteilungen[i].Row["abteilungid"].ToString()) == abteilungid)
                 {
                     this.SelectedIndex = i;
                     // Setting i to Count ends the loop after the first match.

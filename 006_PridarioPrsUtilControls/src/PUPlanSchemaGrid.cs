@@ -253,8 +253,7 @@ namespace Pridario.PrsUtil.Controls
                 for (int i = 0; i < newrows.Count; i++)
                 {
                     DataRow dr = m_schemagrid.Table.NewRow();
-                    object[] array = newrows.Table.Rows[i].ItemArray;
-                    dr.ItemArray = array;
+                    dr.ItemArray = newrows.Table.Rows[i].ItemArray;
 
                     m_schemagrid.Table.Rows.Add(dr);
                     dr.EndEdit();

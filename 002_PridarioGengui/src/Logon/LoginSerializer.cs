@@ -37,14 +37,14 @@ namespace Pridario.Gengui.Logon
         public LoginData Deserialize()
         {
             Stream stream = null;
-            LoginData data1 = null;
+            LoginData loginData = null;
             try
             {
                 XmlObjectSerializer formatter = new DataContractSerializer(typeof(LoginData));
                 // A missing, locked or unreadable file, or one not holding LoginData, makes
                 // Deserialize return null.
                 stream = new FileStream("data.ser", FileMode.Open, FileAccess.Read, FileShare.None);
-                data1 = (LoginData)formatter.ReadObject(stream);
+                loginData = (LoginData)formatter.ReadObject(stream);
             }
             catch
             {
@@ -56,7 +56,7 @@ namespace Pridario.Gengui.Logon
                     stream.Close();
                 }
             }
-            return data1;
+            return loginData;
         }
     }
 }

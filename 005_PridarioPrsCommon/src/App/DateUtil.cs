@@ -16,15 +16,13 @@ namespace Pridario.PrsCommon.App
         /// <returns>date as yyyymmdd</returns>
         public static string ConvertDateToSQL(string date)
         {
-            string returnvalue;
             // Only an empty string is replaced. A null input throws on indexing, and a shorter
             // string throws IndexOutOfRange.
             if (date == String.Empty)
                 date = "01.01.1900";
             // Characters are picked by position, for example 24.12.2023 becomes 20231224. The
             // input is not checked against a real calendar.
-            returnvalue = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", date[6], date[7], date[8], date[9], date[3], date[4], date[0], date[1]);
-            return returnvalue;
+            return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", date[6], date[7], date[8], date[9], date[3], date[4], date[0], date[1]);
         }
 
         /// <summary>
@@ -34,14 +32,12 @@ namespace Pridario.PrsCommon.App
         /// <returns> day in format dd.mm.yyyy</returns>
         public static string ConvertSqlToDate(string date)
         {
-            string returnvalue;
             if (date == String.Empty)
                 date = "01.01.1900";
             // The input must already start with dd.mm.yyyy, and anything after character 10, such
             // as a time part, is dropped.
-            returnvalue = string.Format("{0}{1}.{2}{3}.{4}{5}{6}{7}",
+            return string.Format("{0}{1}.{2}{3}.{4}{5}{6}{7}",
                 date[0], date[1], date[3], date[4], date[6], date[7], date[8], date[9]);
-            return returnvalue;
         }
 
         /// <summary>
@@ -51,9 +47,8 @@ namespace Pridario.PrsCommon.App
         /// <returns>year in format yyyy</returns>
         public static string GetYear(string date)
         {
-            string returnvalue = string.Format("{0}{1}{2}{3}",
+            return string.Format("{0}{1}{2}{3}",
                 date[6], date[7], date[8], date[9]);
-            return returnvalue;
         }
 
         /// <summary>

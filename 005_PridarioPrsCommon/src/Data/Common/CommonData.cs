@@ -165,13 +165,13 @@ namespace Pridario.PrsCommon.Data.Common
 
             int days = 0;
 
-            DataView sql = SimpleQuerry.ExecuteForDataView("select Tage from ArbeitsTage where ATID = " + atid + " and mandid = '" + (mandid ?? string.Empty).Replace("'", "''") + "'");
+            DataView view = SimpleQuerry.ExecuteForDataView("select Tage from ArbeitsTage where ATID = " + atid + " and mandid = '" + (mandid ?? string.Empty).Replace("'", "''") + "'");
 
-            if (sql.Count > 0)
+            if (view.Count > 0)
             {
                 try
                 {
-                    days = (int)Double.Parse(sql[0].Row["Tage"].ToString());
+                    days = (int)Double.Parse(view[0].Row["Tage"].ToString());
                 }
                 catch
                 {
@@ -179,7 +179,7 @@ namespace Pridario.PrsCommon.Data.Common
                 }
             }
 
-            sql.Dispose();
+            view.Dispose();
 
             return days;
         }

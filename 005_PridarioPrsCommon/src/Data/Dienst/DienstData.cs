@@ -118,7 +118,7 @@ namespace Pridario.PrsCommon.Data.Dienst
                                     && DateUtil.ToInt(bis) >= DateUtil.ToInt(dtt.ToShortDateString()))
                                 {
                                     // The date is already converted here and SaveDienstInPlan
-                                    // converts it again, so DateConvertToSQL must accept its own
+                                    // converts it again, so ConvertDateToSQL must accept its own
                                     // output.
                                     SaveDienstInPlan(planID, prsid, abteilungid, DateUtil.ConvertDateToSQL(dtt.ToShortDateString()), dienstid);
                                 }
@@ -405,7 +405,7 @@ namespace Pridario.PrsCommon.Data.Dienst
             sql.AddParameter("@PrsID", prsid);
             sql.AddParameter("@dienstid", dienstid);
             sql.AddParameter("@AbteilungID", abteilungid);
-            sql.AddParameter("@Tag", Convert.ToInt32(tag));
+            sql.AddParameter("@Tag", tag);
             sql.AddParameter("@Typ", typ);
             sql.AddParameter("@Von", DateUtil.ConvertDateToSQL(von));
             sql.AddParameter("@Bis", DateUtil.ConvertDateToSQL(bis));

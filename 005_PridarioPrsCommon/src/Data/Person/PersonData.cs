@@ -80,9 +80,9 @@ namespace Pridario.PrsCommon.Data.Person
             // Only these numeric codes are sent to get_personen: 0 for all persons, 1 for
             // Stammperson and 2 for Zusatzperson.
             if (typ == PersonTyp.Stammperson)
-                itype = 1;
+                itype = (int)PersonTyp.Stammperson;
             else if (typ == PersonTyp.Zusatzperson)
-                itype = 2;
+                itype = (int)PersonTyp.Zusatzperson;
 
             Common.SQL.Querry q = new Pridario.Common.SQL.Querry();
             q.SetSTPName("get_personen");

@@ -77,8 +77,7 @@ namespace Pridario.PrsCommon.Data.Plan
             // There is no count check, so an unknown planID throws when reading dv[0] instead of
             // returning an empty name.
             DataView dv = Common.SQL.SimpleQuerry.ExecuteForDataView("select Name from ArbeitsPlan where PlanID = " + planID);
-            string name = dv[0].Row["Name"].ToString();
-            return name;
+            return dv[0].Row["Name"].ToString();
         }
 
         public static int GetPlanSchemaID(int planid)
@@ -128,8 +127,7 @@ namespace Pridario.PrsCommon.Data.Plan
         {
             Common.SQL.Querry q = new Common.SQL.Querry("get_abteilungeninschema");
             q.AddParameter("@schemaid", schemaid);
-            DataView dv = q.ExecuteForDataView();
-            return dv;
+            return q.ExecuteForDataView();
         }
 
         public static DataView GetPersonenInAbteilungAndSchema(int abteilungid, int schemaid)

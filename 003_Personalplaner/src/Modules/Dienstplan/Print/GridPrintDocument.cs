@@ -202,20 +202,20 @@ namespace Personalplaner.Modules.Dienstplan.Print
         {
             if (printLevel == PrintLevel.GRIDS_CREATED)
             {
-                int i = 0, thereRows = 1;
+                int i = 0, endRow = 1;
                 if (PrintGrid.GridIndex < abteilungRows.Count)
                 {
-                    thereRows = abteilungRows[PrintGrid.GridIndex];
+                    endRow = abteilungRows[PrintGrid.GridIndex];
                 }
                 else
                 {
-                    thereRows = MainGrid.Rows.Count;
+                    endRow = MainGrid.Rows.Count;
                 }
-                // Each pass renders one department table: rows i..thereRows-1 of MainGrid become
+                // Each pass renders one department table: rows i..endRow-1 of MainGrid become
                 // rows 0..n-1 of the table at GridIndex. The loop runs abteilungRows.Count + 1
                 // times, because the last table ends at MainGrid.Rows.Count rather than at a
                 // recorded boundary.
-                while (PrintGrid.GridIndex <= abteilungRows.Count && i != thereRows)
+                while (PrintGrid.GridIndex <= abteilungRows.Count && i != endRow)
                 {
                     DataTable tab = new DataTable("1");
                     for (int j = 0; j < MainGrid.Columns.Count; j++)
@@ -223,11 +223,12 @@ namespace Personalplaner.Modules.Dienstplan.Print
                         tab.Columns.Add(MainGrid.Columns[j].HeaderText);
                     }
 
-                    for (int j = i; j < thereRows; j++)
+                    for (int j = i; j < endRow; j++)
                     {
                         DataRow row = tab.NewRow();
                         // Each row needs at least one cell set before it is added, so the first
-                        // column is filled with an empty string that line 283 later overwrites.
+                        // column is filled with an empty string that the MainGrid copy loop below
+                        // overwrites.
                         row[0] = "";
                         tab.Rows.Add(row);
                     }
@@ -241,7 +242,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     if (PlanOption.PrintSoll == 1)
                     {
                         tab.Columns.Add("Soll");
-                        for (int j = i; j < thereRows; j++)
+                        for (int j = i; j < endRow; j++)
                         {
                             double tmp;
                             string str = "";
@@ -264,7 +265,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     if (PlanOption.PrintHaben == 1)
                     {
                         tab.Columns.Add("Haben");
-                        for (int j = i; j < thereRows; j++)
+                        for (int j = i; j < endRow; j++)
                         {
                             double tmp;
                             string str = "";
@@ -283,7 +284,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     if (PlanOption.PrintSaldoDiff == 1)
                     {
                         tab.Columns.Add("Diff");
-                        for (int j = i; j < thereRows; j++)
+                        for (int j = i; j < endRow; j++)
                         {
                             double tmp;
                             string str = "";
@@ -308,7 +309,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                         PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid.Columns[PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                         PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid.Columns[PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid.Columns.Count - 1].HeaderCell.Style = TimeGrid.Columns[4].HeaderCell.Style;
                     }
-                    for (int j = i; j < thereRows; j++)
+                    for (int j = i; j < endRow; j++)
                     {
                         // The row heights are copied from MainGrid so that the printed rows match
                         // the screen. The height of row j of the source goes to row j - i of the
@@ -317,7 +318,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     }
                     for (int j = 0; j < MainGrid.Columns.Count; j++)
                     {
-                        for (int k = i; k < thereRows; k++)
+                        for (int k = i; k < endRow; k++)
                         {
                             PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid[j, k - i].Value = MainGrid[j, k].Value;
                             PrintGrid.PrinteableGrids[PrintGrid.GridIndex].Grid[j, k - i].Style.BackColor = MainGrid[j, k].Style.BackColor;
@@ -337,7 +338,7 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     }
 
                     // The end of this table becomes the start of the next one. After the last
-                    // boundary, i keeps its value and thereRows switches to the full row count, so
+                    // boundary, i keeps its value and endRow switches to the full row count, so
                     // the final table covers the rest of MainGrid.
                     if (PrintGrid.GridIndex < abteilungRows.Count)
                     {
@@ -346,11 +347,11 @@ namespace Personalplaner.Modules.Dienstplan.Print
                     PrintGrid.GridIndex++;
                     if (PrintGrid.GridIndex < abteilungRows.Count)
                     {
-                        thereRows = abteilungRows[PrintGrid.GridIndex];
+                        endRow = abteilungRows[PrintGrid.GridIndex];
                     }
                     else
                     {
-                        thereRows = MainGrid.Rows.Count;
+                        endRow = MainGrid.Rows.Count;
                     }
                 }
                 printLevel = PrintLevel.GRIDS_RENDERED;
