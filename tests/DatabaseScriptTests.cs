@@ -10,7 +10,8 @@ using Xunit;
 namespace personalplaner.tests
 {
     /// <summary>
-    /// Checks the DatabaseWizard's scripts (listed in upd.gc) against the data layer (009).
+    /// Checks the DatabaseWizard's scripts (listed in upd.gc) against the data layer
+    /// (personalplaner.dataprovider).
     /// </summary>
     public class DatabaseScriptTests
     {
@@ -24,7 +25,7 @@ namespace personalplaner.tests
 
         static IEnumerable<string> ScriptFiles()
         {
-            var wizard = Path.Combine(Root(), "001_personalplanerdatabasewizard");
+            var wizard = Path.Combine(Root(), "personalplaner.databasewizard");
             var doc = new XmlDocument();
             doc.Load(Path.Combine(wizard, "upd.gc"));
             return doc.SelectNodes("root/upgrade/file").Cast<XmlNode>().Select(n => Path.Combine(wizard, n.InnerText.Trim())).ToList();
@@ -48,7 +49,7 @@ namespace personalplaner.tests
 
         static List<string> Sources()
         {
-            return Directory.GetFiles(Path.Combine(Root(), "009_personalplanerdataprovider", "src"), "*.cs", SearchOption.AllDirectories)
+            return Directory.GetFiles(Path.Combine(Root(), "personalplaner.dataprovider", "src"), "*.cs", SearchOption.AllDirectories)
                 .Select(File.ReadAllText).ToList();
         }
 

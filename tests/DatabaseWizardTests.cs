@@ -104,7 +104,7 @@ namespace personalplaner.tests
         public void Start_OpensTheCompiledWizardWindow()
         {
             var app = new XmlDocument();
-            app.Load(Path.Combine(DatabaseScriptTests.Root(), "001_personalplanerdatabasewizard", "src", "app.xaml"));
+            app.Load(Path.Combine(DatabaseScriptTests.Root(), "personalplaner.databasewizard", "src", "app.xaml"));
             // app.xaml has no content and so no BAML: StartupUri is resolved from the root of the resources.
             var window = Path.ChangeExtension(app.DocumentElement.GetAttribute("StartupUri"), "baml").ToLowerInvariant();
             var names = new List<string>();
