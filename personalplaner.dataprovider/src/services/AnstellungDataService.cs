@@ -60,7 +60,7 @@ namespace personalplaner.dataprovider.services
         {
             // Only an assignment that covers the current server date counts. Any error, no row or
             // a non-numeric value all give 0.
-            var querryString = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and PrsID = " + prsid;
+            var querryString = "select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= convert(date, GETDATE()) and PrsID = " + prsid;
             try
             {
                 DataTable table = core.sql.SimpleQuerry.ExecuteForDataTable(settings, querryString, false);

@@ -368,7 +368,7 @@ namespace Pridario.PrsCommon.Data.Dienst
         public static DataView GetDienstSerien(string mandid)
         {
             return SimpleQuerry.ExecuteForDataView(
-                "select Name,PrsID,d.DienstID,AbteilungID,Tag,DienstSerie.Typ,Von,bis from DienstSerie, Dienst d where DienstSerie.DienstID = d.DienstID and bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and DienstSerie.mandid = '" +
+                "select Name,PrsID,d.DienstID,AbteilungID,Tag,DienstSerie.Typ,Von,bis from DienstSerie, Dienst d where DienstSerie.DienstID = d.DienstID and bis >= convert(date, GETDATE()) and DienstSerie.mandid = '" +
                 (mandid ?? string.Empty).Replace("'", "''") + "'");
         }
 

@@ -26,8 +26,8 @@ namespace Pridario.PrsCommon.Data.Person
         public string Postfach { get; private set; }
 
         /// <summary>
-        /// Looks up the employment valid today, Von ≤ now and Bis on or after today, on every read. It returns 0 when
-        /// there is none or when PrsID is not positive.
+        /// Looks up the employment valid today, Von ≤ now and Bis on or after today, on every
+        /// read. It returns 0 when there is none or when PrsID is not positive.
         /// </summary>
         public int AnstellungID
         {
@@ -35,7 +35,7 @@ namespace Pridario.PrsCommon.Data.Person
             {
                 if (this.PrsID > 0)
                 {
-                    DataView v = SimpleQuerry.ExecuteForDataView(@"select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0) and PrsID = "
+                    DataView v = SimpleQuerry.ExecuteForDataView(@"select AnstellungID from PersonAnstellung where Von <= GETDATE() and Bis >= convert(date, GETDATE()) and PrsID = "
                         + this.PrsID);
                     if (v.Count > 0)
                     {
