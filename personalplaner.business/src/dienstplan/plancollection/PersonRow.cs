@@ -61,6 +61,7 @@ namespace personalplaner.business.dienstplan.plancollection
             while (items.Count > 0)
             {
                 PlanItem newItem = items[0];
+                bool matched = false;
 
                 foreach (PlanItem existingItem in this)
                 {
@@ -81,11 +82,15 @@ namespace personalplaner.business.dienstplan.plancollection
 
                         Replace(existingItem, newItem);
                         // The loop only moves on when items[0] is removed. An item whose Datum
-                        // matches no day of the month is never removed, so the while loop would
-                        // keep spinning on it.
+                        // matches no day of the month is removed below, unplaced.
                         items.Remove(newItem);
+                        matched = true;
                         break;
                     }
+                }
+                if (!matched)
+                {
+                    items.RemoveAt(0);
                 }
             }            
         }

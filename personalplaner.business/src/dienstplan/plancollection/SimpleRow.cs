@@ -54,10 +54,11 @@ namespace personalplaner.business.dienstplan.plancollection
                 return;
             }
             // The given list is emptied as items are matched. An item whose Datum matches no day
-            // is never removed, so the loop never ends.
+            // is dropped from the list unplaced.
             while (items.Count > 0)
             {
                 PlanItem item = items[0];
+                bool matched = false;
                 foreach (PlanItem pi in this)
                 {
                     if (item.Datum == pi.Datum)
@@ -68,8 +69,13 @@ namespace personalplaner.business.dienstplan.plancollection
                         }
                         this.Replace(pi, item);
                         items.Remove(item);
+                        matched = true;
                         break;
                     }
+                }
+                if (!matched)
+                {
+                    items.RemoveAt(0);
                 }
             }
         }
