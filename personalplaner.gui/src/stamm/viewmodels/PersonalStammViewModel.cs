@@ -225,14 +225,16 @@ namespace personalplaner.gui.stamm.viewmodels {
         }
       } else {
         var dataAccess = GetService<IPersonDataAccess>();
-        // SavePerson returns the new PrsID. The new record is written together with the pensum
-        // range and employment chosen in the form.
+        // SavePerson returns the new PrsID, or 0 on failure. The new record is written together
+        // with the pensum range and employment chosen in the form, then added to the grid and
+        // selected; ID shares PrsID's field, so it keeps the new id.
         Model.SelectedPerson.PrsID = dataAccess.SavePerson(Model.SelectedPerson, Model.Pensum.Von, Model.Pensum.Bis, Model.Anstellung.AnstellungID);
-        
+        if (Model.SelectedPerson.PrsID > 0)
+          Personen.Add(Model.SelectedPerson);
+
         for (var i = 0; i < Personen.Count; i++) {
           if (Personen[i].PrsID == Model.SelectedPerson.PrsID) {
             Personen[i] = Model.SelectedPerson;
-            Personen[i].ID = Int32.MaxValue; // for sorting
             ActiveGridItem = Personen[i];
             break;
           }
