@@ -469,22 +469,6 @@ namespace personalplaner.gui.stamm.viewmodels
     	
         private void OnSave(object parameter)
         {
-            // The snapshot is taken before any check that can return. After this point Changed
-            // reports no change, even if nothing is written below.
-            if(SelectedPlanLayout != null)
-            {
-                _selectedPlanLayoutCopy = new List<PlanSchemaItem>();
-                foreach (var schemaItem in _selectedPlanLayout)
-                {
-                    _selectedPlanLayoutCopy.Add(schemaItem.Clone());
-                }
-            }
-            else
-            {
-                _selectedPlanLayoutCopy = null;
-            }
-            
-
             // An empty layout is never written, including for a new schema, so no schema is
             // created without rows.
             if (SelectedPlanLayout == null || SelectedPlanLayout.Count <= 0) return;
@@ -528,6 +512,21 @@ namespace personalplaner.gui.stamm.viewmodels
             foreach (var schemaItem in SelectedPlanLayout)
             {
                 dataAccess.SaveSchemaRow(id, schemaItem);
+            }
+
+            // The snapshot is taken only once the rows are written, so a save that returns above
+            // leaves Changed reporting the unsaved rows.
+            if(SelectedPlanLayout != null)
+            {
+                _selectedPlanLayoutCopy = new List<PlanSchemaItem>();
+                foreach (var schemaItem in _selectedPlanLayout)
+                {
+                    _selectedPlanLayoutCopy.Add(schemaItem.Clone());
+                }
+            }
+            else
+            {
+                _selectedPlanLayoutCopy = null;
             }
 
             // In single-schema mode, other views are told to reload the plan that uses this
