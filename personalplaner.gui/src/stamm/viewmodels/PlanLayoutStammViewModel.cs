@@ -516,17 +516,10 @@ namespace personalplaner.gui.stamm.viewmodels
 
             // The snapshot is taken only once the rows are written, so a save that returns above
             // leaves Changed reporting the unsaved rows.
-            if(SelectedPlanLayout != null)
+            _selectedPlanLayoutCopy = new List<PlanSchemaItem>();
+            foreach (var schemaItem in _selectedPlanLayout)
             {
-                _selectedPlanLayoutCopy = new List<PlanSchemaItem>();
-                foreach (var schemaItem in _selectedPlanLayout)
-                {
-                    _selectedPlanLayoutCopy.Add(schemaItem.Clone());
-                }
-            }
-            else
-            {
-                _selectedPlanLayoutCopy = null;
+                _selectedPlanLayoutCopy.Add(schemaItem.Clone());
             }
 
             // In single-schema mode, other views are told to reload the plan that uses this
